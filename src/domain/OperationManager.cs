@@ -1,0 +1,10 @@
+namespace ZALNODOR.src.domain
+{
+    /// <summary>
+    /// Holds the name and search index.
+    /// </summary>
+    class OperationManager : SearchIndexHolder
+    {
+        private string Name;
+    }
+}

@@ -1,0 +1,37 @@
+namespace ZALNODOR.src.infrastructure.device
+{
+    using System.Collections.Generic;
+    using System.IO.Ports;
+    using System.Linq;
+    using System.Management;
+    using System.Text.RegularExpressions;
+
+    internal class SerialPortFinder
+    {
+        public static IEnumerable<ComPort> GetAvailables()
+        {
+            var portNames = SerialPort.GetPortNames();
+            return portNames.Select(n => new ComPort(n, GetDeviceName(n)));
+        }
+
+        private static string GetDeviceName(string comPortName)
+        {
+            var comObject = new ManagementClass("Win32_PnPEntity");
+            var portSignals = comObject.GetInstances();
+            foreach (var port in portSignals)
+            {
+                var name = port.GetPropertyValue("Name");
+                if (name != null)
+                {
+                    var str = name.ToString();
+                    if (Regex.IsMatch(str, comPortName))
+                    {
+                        return str;
+                    }
+                }
+            }
+
+            return "No Device Name";
+        }
+    }
+}
