@@ -1,11 +1,6 @@
-using ZALNODOR.src.config;
-using ZALNODOR.src.controller;
-using ZALNODOR.src.controller.service;
 using ZALNODOR.src.domain;
-using ZALNODOR.src.infrastructure.csv;
 using ZALNODOR.src.infrastructure.db;
 using ZALNODOR.src.infrastructure.log;
-using ZALNODOR.src.util;
 using System;
 using System.Drawing;
 using System.Windows.Forms;

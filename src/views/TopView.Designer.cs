@@ -66,7 +66,7 @@ namespace ZALNODOR.src.views
             this.cb_search_mail = new System.Windows.Forms.CheckBox();
             this.dp_search_start_date = new System.Windows.Forms.DateTimePicker();
             this.tb_search_mail = new System.Windows.Forms.TextBox();
-            this.appMenu = new ZALNODOR.AppMenu();
+            this.appMenu = new ZALNODOR.src.views.AppMenu();
             this.tbp_setting = new System.Windows.Forms.TabPage();
             this.panel3 = new System.Windows.Forms.Panel();
             this.dataGrid_measurer = new ZALNODOR.src.views.custom_components.CustomDataGridView();

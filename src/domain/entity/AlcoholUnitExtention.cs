@@ -7,7 +7,7 @@ namespace ZALNODOR.src.domain.entity
         /// <summary>
         /// Any int is cast, even one with no named member; UnitString then throws for such a value.
         /// </summary>
-        public static AlcoholUnit FromInt(int value)
+        public static AlcoholUnit FromInt(this int value)
         {
             return (AlcoholUnit)Enum.ToObject(typeof(AlcoholUnit), value);
         }

@@ -23,9 +23,11 @@ namespace ZALNODOR.src.infrastructure.db
         {
             // 実行ファイルのパスからDBファイルの場所を絶対パスで指定する
             var DIR = new DirectoryInfo(Application.ExecutablePath);
+            var dbFile = Path.Combine(DIR.Parent.FullName, DB_LOCATION_PATH, DB_NAME);
+            var isNewFile = !File.Exists(dbFile);
             var builder = new SQLiteConnectionStringBuilder()
             {
-                DataSource = Path.Combine(DIR.Parent.FullName, DB_LOCATION_PATH, DB_NAME)
+                DataSource = dbFile
                 ,
                 // DBに登録時の日時をフォーマットを指定する
                 DateTimeFormatString = "yyyy/MM/dd HH:mm:ss"
@@ -34,6 +36,11 @@ namespace ZALNODOR.src.infrastructure.db
             this._conn = new SQLiteConnection();
             this._conn.ConnectionString = builder.ConnectionString;
             this._conn.Open();
+
+            // 新しいDBファイルにはスキーマ(同じフォルダの schema.sql)のテーブルを作る
+            if (isNewFile)
+                using (var cmd = new SQLiteCommand(File.ReadAllText(Path.Combine(DIR.Parent.FullName, DB_LOCATION_PATH, "schema.sql")), this._conn))
+                    cmd.ExecuteNonQuery();
         }
 
         public Task<int> ExecuteAsync(string query)

@@ -5,7 +5,6 @@ using ZALNODOR.src.domain.entity;
 using ZALNODOR.src.domainService.repository;
 using ZALNODOR.src.infrastructure.db;
 using ZALNODOR.src.infrastructure.log;
-using ZALNODOR.src.presentation.validator;
 
 namespace ZALNODOR.src.infrastructure.db
 {

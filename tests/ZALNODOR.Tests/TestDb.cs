@@ -1,0 +1,37 @@
+using System.IO;
+using System.Windows.Forms;
+using Xunit;
+using ZALNODOR.Properties;
+using ZALNODOR.src.domain;
+using ZALNODOR.src.domain.entity;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace ZALNODOR.Tests
+{
+    /// <summary>
+    /// 各テストを新しいDBファイルと初期設定から始める
+    /// </summary>
+    static class TestDb
+    {
+        public static string DbFile => Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "resources", "db", "zalnodor.db");
+
+        public static void Reset()
+        {
+            System.Data.SQLite.SQLiteConnection.ClearAllPools();
+            File.Delete(DbFile);
+            Settings.Default.Reset();
+            ApplicationPersistant.Instance.CurrentProject = null;
+            ApplicationPersistant.Instance.CurrentAdmin = null;
+        }
+
+        /// <summary>新しいDBにプロジェクトを作って開く</summary>
+        public static Project OpenNewProject(string name = "test")
+        {
+            Reset();
+            var project = new src.infrastructure.db.SqliteProjectRepository().CreateProjectAsync(name).Result;
+            ApplicationPersistant.Instance.OpenProject(project);
+            return project;
+        }
+    }
+}
