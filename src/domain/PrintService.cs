@@ -26,6 +26,8 @@ namespace ZALNODOR.src.domain
         private MeasureDataHeader[] _headers;
         private MeasureData[] _measureList;
         private int _marginBottomPager = 50;
+        // Mono の印刷ではクリップ付きの枠指定だと文字が描かれないため、NoClip で枠内に描く
+        private StringFormat _cellFormat = new StringFormat(StringFormat.GenericDefault) { FormatFlags = StringFormatFlags.NoClip };
         public PrintService()
         {
             _printDoc = new PrintDocument();
@@ -286,7 +288,7 @@ namespace ZALNODOR.src.domain
                 {
                     Rectangle rect = new Rectangle(new Point(x, y), new Size((int)headerCellSize[i].Width, (int)headerCellSize[i].Height));
                     g.DrawRectangle(p, rect);
-                    g.DrawString(_headers[i].PrintText(), _font, Brushes.Black, rect, StringFormat.GenericDefault);
+                    g.DrawString(_headers[i].PrintText(), _font, Brushes.Black, rect, _cellFormat);
                     x += (int)headerCellSize[i].Width;
                 }
             }
@@ -313,7 +315,7 @@ namespace ZALNODOR.src.domain
                     Rectangle rect = new Rectangle(new Point(x, y), new Size((int)headerCellSize[f].Width, (int)rowHeights[i].Height));
                     g.DrawRectangle(p, rect);
                     string str = _measureList[i].ViewStringForPrint(_headers[f]);
-                    g.DrawString(str, _font, Brushes.Black, rect, StringFormat.GenericDefault);
+                    g.DrawString(str, _font, Brushes.Black, rect, _cellFormat);
                     x += (int)headerCellSize[f].Width;
                 }
                 #endregion

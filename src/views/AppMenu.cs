@@ -1,6 +1,7 @@
 using ZALNODOR.src.domain;
 using ZALNODOR.src.infrastructure.db;
 using ZALNODOR.src.infrastructure.log;
+using ZALNODOR.src.views.Settings.mail;
 using System;
 using System.Drawing;
 using System.Windows.Forms;

@@ -216,7 +216,7 @@ namespace ZALNODOR.src.views
             var view = (CallResultListView)sender;
 
             //変更無しの場合はスキップ
-            if (e.RowIndex == view.NewRowIndex || !view.IsCurrentCellDirty)
+            if (e.RowIndex == view.NewRowIndex || !view.IsCurrentCellDirty && Equals(e.FormattedValue, view[e.ColumnIndex, e.RowIndex].FormattedValue))
                 return;
 
             //ハンドラー未設定の場合はスキップ

@@ -820,7 +820,6 @@ namespace ZALNODOR.src.views
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.AutoScroll = true;
-            this.AutoSize = true;
             this.BackColor = System.Drawing.Color.FromArgb(27, 27, 27);
             this.ClientSize = new System.Drawing.Size(1202, 689);
             this.Controls.Add(this.tab_main);

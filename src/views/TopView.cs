@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using ZALNODOR.callResult;
 using ZALNODOR.src.exception;
 using ZALNODOR.src.views.custom_components;
 using ZALNODOR.src.views;
@@ -17,7 +16,6 @@ using ZALNODOR.domain;
 using ZALNODOR.src.application.viewmodel;
 using Reactive.Bindings.Extensions;
 using System.Collections.Specialized;
-using ZALNODOR.src.application.viewmodel.shared;
 using ZALNODOR.src.views.Settings.mail;
 using Reactive.Bindings;
 using System.Text;
@@ -28,7 +26,6 @@ using ZALNODOR.src.domain;
 using ZALNODOR.src.infrastructure.db;
 using System.Data.SQLite;
 using System.Reactive.Linq;
-using ZALNODOR.src.views.common;
 
 namespace ZALNODOR.src.views
 {
@@ -461,7 +458,7 @@ namespace ZALNODOR.src.views
                         ev.CellBounds.Y + ev.CellBounds.Height / 2 - 10,
                         20, 20,
 
-                        ((bool)ev.FormattedValue) ? ButtonState.Checked : ButtonState.Normal);   // チェックされているかどうか
+                        Convert.ToBoolean(ev.FormattedValue) ? ButtonState.Checked : ButtonState.Normal);   // チェックされているかどうか
 
                     ev.Handled = true;
                 }
@@ -1425,7 +1422,7 @@ namespace ZALNODOR.src.views
         {
             var target = (DataGridView)sender;
             //行の新規入力行においてはValidatingイベントが動くが処理を行いたくない場合はnullが返ってくる。
-            if (e.RowIndex == target.NewRowIndex || !target.IsCurrentCellDirty)
+            if (e.RowIndex == target.NewRowIndex || !target.IsCurrentCellDirty && Equals(e.FormattedValue, target[e.ColumnIndex, e.RowIndex].FormattedValue))
             {
                 return;
             }

@@ -19,6 +19,11 @@ namespace ZALNODOR.Tests
         public static void Reset()
         {
             System.Data.SQLite.SQLiteConnection.ClearAllPools();
+            // AppDBConnection はDBを実行ファイル(dotnet test ではテストホスト)の隣に置くので、
+            // そこにスキーマを用意する
+            Directory.CreateDirectory(Path.GetDirectoryName(DbFile));
+            File.Copy(Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "resources", "db", "schema.sql"),
+                Path.Combine(Path.GetDirectoryName(DbFile), "schema.sql"), true);
             File.Delete(DbFile);
             Settings.Default.Reset();
             ApplicationPersistant.Instance.CurrentProject = null;

@@ -57,9 +57,9 @@ namespace ZALNODOR.src.application.viewmodel
             string valid = null;
             valid = Measurer.ValidateId(id);
             if (valid != null) return valid;
-            // This assumes ValidateId has already rejected non-numeric input, otherwise int.Parse
-            // throws. A shorter id is zero-padded to 8 digits, so 123 becomes 00000123.
-            var n = int.Parse(id);
+            // ValidateId lets letters through, so a non-numeric id is rejected here. A shorter id
+            // is zero-padded to 8 digits, so 123 becomes 00000123.
+            if (!int.TryParse(id, out var n)) return "IDは半角数字で入力してください。";
             if (id.Length != 8) id = string.Format("{0:00000000}", n);
             valid = Measurer.ValidateName(name);
             if (valid != null) return valid;

@@ -1,0 +1,48 @@
+using System;
+using System.Windows.Forms;
+using ZALNODOR.src.application.viewmodel;
+using ZALNODOR.src.domain;
+using ZALNODOR.src.infrastructure.db;
+
+namespace ZALNODOR.src.views.Settings.Data
+{
+    /// <summary>
+    /// 測定データの保持期間を選ぶ。期間外のデータを削除したときは DialogResult.Yes を返す
+    /// </summary>
+    public partial class DataRetationSetting : Form
+    {
+        private DataRetationSettingViewModel _viewModel = new DataRetationSettingViewModel(new ApplicationSettingRepositoryImpl(), new SqliteMeasureRepository());
+
+        public DataRetationSetting()
+        {
+            InitializeComponent();
+
+            // 並び順は deleteConditionType の値 (0:すべて保持 1:3ヶ月 2:6ヶ月 3:1年)
+            var radios = new[] { rb_keep_all, rb_three_months, rb_six_months, rb_one_year };
+            radios[_viewModel.deleteConditionType].Checked = true;
+            for (int i = 0; i < radios.Length; i++)
+            {
+                var type = i;
+                radios[i].CheckedChanged += (s, e) =>
+                {
+                    if (((RadioButton)s).Checked) _viewModel.UpdateDeleteCondition(type);
+                };
+            }
+
+            // 呼び出し側は破棄しないので閉じたら自分で破棄する (Mono では持ち主付きのまま残ったフォームのファイナライザが落ちる)
+            this.FormClosed += (s, e) => BeginInvoke((MethodInvoker)Dispose);
+        }
+
+        private async void bt_ok_Click(object sender, EventArgs e)
+        {
+            _viewModel.SaveCondition();
+            if (_viewModel.IsConditionNone() || ApplicationPersistant.Instance.CurrentProject == null)
+            {
+                DialogResult = DialogResult.OK;
+                return;
+            }
+            await _viewModel.DeleteInCondition();
+            DialogResult = DialogResult.Yes;
+        }
+    }
+}

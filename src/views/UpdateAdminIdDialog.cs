@@ -1,0 +1,35 @@
+using System;
+using System.Reactive.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using ZALNODOR.src.application.viewmodel;
+
+namespace ZALNODOR.src.views
+{
+    /// <summary>
+    /// ログイン中の管理者IDを変更する
+    /// </summary>
+    public partial class UpdateAdminIdDialog : Form
+    {
+        public UpdateAdminIdDialog()
+        {
+            InitializeComponent();
+            // Monoは閉じたダイアログを破棄しないとファイナライザから親フォームに触れて落ちるので、閉じたら破棄する
+            this.FormClosed += (s, e) => SynchronizationContext.Current.Post(_ => Dispose(), null);
+            var viewModel = new UpdateAdminDialogViewModel();
+
+            lb_info.Text = "現在の管理者ID：" + viewModel.CurrentId;
+            tb_current_id.TextChanged += (s, e) => viewModel.EditCurrentId.Execute(tb_current_id.Text);
+            tb_new_id.TextChanged += (s, e) => viewModel.EditNewId.Execute(tb_new_id.Text);
+            bt_ok.Click += (s, e) => viewModel.Decide.Execute();
+            bt_cancel.Click += (s, e) => viewModel.Cancel.Execute();
+
+            viewModel.Error.Where(msg => !string.IsNullOrEmpty(msg)).Subscribe(msg => this.Invoke((MethodInvoker)(() =>
+            {
+                MessageBox.Show(this, msg, "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                viewModel.Error.Value = null;
+            })));
+            viewModel.Result.Where(r => r != DialogResult.None).Subscribe(r => this.Invoke((MethodInvoker)(() => this.DialogResult = r)));
+        }
+    }
+}

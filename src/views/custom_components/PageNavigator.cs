@@ -1,0 +1,6 @@
+namespace ZALNODOR.src.views.custom_components
+{
+    public class PageNavigator
+    {
+    }
+}

@@ -1,0 +1,73 @@
+using System;
+using System.Diagnostics;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using Xunit;
+using ZALNODOR.Dialog;
+
+namespace ZALNODOR.Tests
+{
+    /// <summary>
+    /// 進捗ダイアログはどの書き方の処理でも自分で閉じる (要ディスプレイ)
+    /// </summary>
+    public class DialogTests
+    {
+        [Fact]
+        public void ProgressDialogClosesByItself()
+        {
+            var reported = 0;
+            var thread = new Thread(() =>
+            {
+                var owner = new Form();
+                var works = new Action<ProgressDialog>[]
+                {
+                    // Taskが終われば、進捗がmaxに届かなくても閉じる
+                    d => d.Init("", "", 5, async (p, max) => await Task.Delay(200)),
+                    // 戻り値のない処理は進捗がmaxに届いたら閉じる（UIスレッドへInvokeする書き方も）
+                    d => d.Init("", "", 3, (p, max) => owner.Invoke((MethodInvoker)(async () =>
+                    {
+                        for (var i = 1; i <= max; i++) { await Task.Delay(50); p.Report(i); reported = i; }
+                    }))),
+                    // maxが0以下ならすぐ閉じる
+                    d => d.Init("", "", 0, (p, max) => { }),
+                };
+                owner.Shown += (s, e) =>
+                {
+                    foreach (var init in works)
+                    {
+                        var dialog = new ProgressDialog(owner);
+                        init(dialog);
+                        dialog.ShowDialog();
+                    }
+                    owner.Close();
+                };
+                Application.Run(owner);
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            var watch = Stopwatch.StartNew();
+            thread.Start();
+            Assert.True(thread.Join(20000));
+            Assert.True(watch.Elapsed < TimeSpan.FromSeconds(10));
+            Assert.Equal(3, reported);
+        }
+
+        [Fact]
+        public void ProgressDialogCancelButtonCancelsTheSource()
+        {
+            var cancel = new CancellationTokenSource();
+            var thread = new Thread(() =>
+            {
+                var dialog = new ProgressDialog(null, cancel);
+                dialog.Init("", "", 1, async (p, max) => await Task.Delay(-1, cancel.Token));
+                dialog.Shown += (s, e) => ((Button)dialog.Controls.Find("bt_cancel", true)[0]).PerformClick();
+                dialog.ShowDialog();
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            Assert.True(thread.Join(20000));
+            Assert.True(cancel.IsCancellationRequested);
+        }
+    }
+}

@@ -1,0 +1,102 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using Xunit;
+using ZALNODOR.src.application.viewmodel;
+using ZALNODOR.src.domain;
+using ZALNODOR.src.domain.entity;
+using ZALNODOR.src.infrastructure.db;
+
+namespace ZALNODOR.Tests
+{
+    /// <summary>
+    /// stubs/mail/start-pop3s.sh で起動したPOP3Sサーバ(mail フォルダのメール)に接続する
+    /// </summary>
+    public class MailTests
+    {
+        static int Port => int.Parse(Environment.GetEnvironmentVariable("ZALNODOR_POP3S_PORT")
+            ?? File.ReadAllText(Path.Combine(Environment.GetEnvironmentVariable("ZALNODOR_POP3S_DIR") ?? "/tmp/zalnodor-pop3s", "port")).Trim());
+
+        [Fact]
+        public async Task SettingIsSavedAndConnectionChecked()
+        {
+            var project = TestDb.OpenNewProject();
+            async Task<bool> Check(string password)
+            {
+                var vm = new MailSettingDialogViewModel(new SqliteMailSettingsRepository());
+                await vm.Initialize();
+                vm.MailAddress = "checker@localhost";
+                vm.MailServer = "localhost";
+                vm.Port = Port.ToString();
+                vm.Account = "checker";
+                vm.Password = password;
+                var results = new List<bool>();
+                vm.completeCheckMailServer.Subscribe(results.Add);
+                vm.Error.Subscribe(e => results.Add(false));
+                await vm.ConnectAsync(new CancellationTokenSource(), null);
+                return Assert.Single(results);
+            }
+            Assert.False(await Check("wrong"));
+            Assert.True(await Check("checkerpass"));
+
+            var saved = await new SqliteMailSettingsRepository().getMailSettings(project.Id);
+            Assert.Equal(new object[] { "checker@localhost", Port, "localhost", "checker", "checkerpass" },
+                new object[] { saved._mailAddress, saved._port, saved._mailServer, saved._account, saved._password });
+        }
+
+        [Fact]
+        public async Task ReceiveSavesRecordMailsOnceAndMergesDeviceRecord()
+        {
+            var project = TestDb.OpenNewProject();
+            await new SqliteMailSettingsRepository().createMailSetting(new MailSetting
+            {
+                _projectId = project.Id, _mailAddress = "checker@localhost", _port = Port, _mailServer = "localhost", _account = "checker", _password = "checkerpass"
+            });
+            var device = MeasureData.FromString("250402180002I00000003D000U1C0012F0001X0");
+            var pictures = Path.GetDirectoryName(Path.GetDirectoryName(device.PicturePath));
+            if (Directory.Exists(pictures)) Directory.Delete(pictures, true);
+            await new SqliteMeasureRepository().SaveAllAsync(project.Id, new List<MeasureData> { device }, false, null);
+            var vm = new TopViewModel(new SqliteMeasurerRepository(), new SqliteProjectRepository(), new SqliteMailSettingsRepository(),
+                new SqliteMeasureRepository(), new DisckedPictureRepository(), new ApplicationSettingRepositoryImpl(), null);
+
+            // 件名が AlcoholChecker のメール4通(うち1通は本文が測定データでない)
+            Assert.Equal(4, await Receive(vm));
+
+            var saved = (await new SqliteMeasureRepository().GetAllAsync(project.Id)).OrderBy(d => d.MeasurerId).ToList();
+            Assert.Equal(new[] { "00000001", "00000002", "00000003" }, saved.Select(d => d.MeasurerId));
+            Assert.Equal(new object[] { "device1@example.com", 0f, AlcoholUnit.mgL_off, "35.681236,139.767125" },
+                new object[] { saved[0].SenderMailAddress, saved[0].AlcoholValue, saved[0].Unit, saved[0].Location?.SaveString });
+            Assert.Equal(new object[] { "device2@example.com", 0.15f, AlcoholUnit.percent_off, "34.702485,135.495951" },
+                new object[] { saved[1].SenderMailAddress, saved[1].AlcoholValue, saved[1].Unit, saved[1].Location?.SaveString });
+            // 機器から保存済みの測定(2秒差)にメールの値がマージされる
+            Assert.Equal(new object[] { device.MeasureDate, "device1@example.com", 0.05f, 13, "43.068661,141.350755" },
+                new object[] { saved[2].MeasureDate, saved[2].SenderMailAddress, saved[2].AlcoholValue, saved[2].MeasureCount, saved[2].Location?.SaveString });
+            Assert.All(saved, d => Assert.True(File.Exists(d.PicturePath), d.PicturePath));
+
+            Assert.Equal(0, await Receive(vm));
+            Assert.Equal(3, await new SqliteMeasureRepository().GetCount(project.Id));
+        }
+
+        /// <summary>TopView.ReceiveMail と同じ手順で受信して保存し、受信したメール数を返す</summary>
+        static async Task<int> Receive(TopViewModel vm)
+        {
+            var cancel = new CancellationTokenSource();
+            var mailer = await vm.FetchMailer();
+            await mailer.ConnectAsync(cancel, null);
+            var messages = await mailer.ReceiveMailAndFilterByAlcoholChecker(i => { }, cancel);
+            mailer.Diconnect();
+            mailer.Dispose();
+            if (messages.Count == 0) return 0;
+            await new SqliteReadMailsRepository().SaveReadMail(ApplicationPersistant.Instance.CurrentProject.Id, mailer._mailServer, messages.Select(m => m.Uid).ToArray(), i => { });
+            var data = await vm.GetFromMail(messages.Select(m => m.message).ToList(), null);
+            var newData = data.Where(d => vm.IsContainsMeasure(d) == false).ToList();
+            var existData = data.Where(d => vm.IsContainsMeasure(d) == true).ToList();
+            await vm.SaveAllMeasure(newData, true, i => { });
+            await vm.SaveAllMeasure(existData, false, i => { });
+            return messages.Count;
+        }
+    }
+}

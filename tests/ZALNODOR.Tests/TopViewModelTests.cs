@@ -1,0 +1,197 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using Xunit;
+using ZALNODOR.Properties;
+using ZALNODOR.src.application;
+using ZALNODOR.src.application.viewmodel;
+using ZALNODOR.src.domain;
+using ZALNODOR.src.domain.entity;
+using ZALNODOR.src.infrastructure.db;
+
+namespace ZALNODOR.Tests
+{
+    public class TopViewModelTests
+    {
+        static readonly DateTime Today = DateTime.Today;
+
+        static TopViewModel NewViewModel() => new TopViewModel(new SqliteMeasurerRepository(), new SqliteProjectRepository(),
+            new SqliteMailSettingsRepository(), new SqliteMeasureRepository(), new DisckedPictureRepository(),
+            new ApplicationSettingRepositoryImpl(), null);
+
+        static MeasureData Data(string id, DateTime date, float value = 0, string name = "山田", string car = "品川1", string op = "佐藤", string mail = "a@example.com")
+            => new MeasureData(id, date) { AlcoholValue = value, MeasurerName = name, VehicleNumber = car, OperatorName = op, SenderMailAddress = mail };
+
+        /// <summary>プロジェクトを開いて測定データを保存し、一覧を読み込んだビューモデルを返す</summary>
+        static async Task<TopViewModel> WithRecords(params MeasureData[] datas)
+        {
+            var project = TestDb.OpenNewProject();
+            await new SqliteMeasureRepository().SaveAllAsync(project.Id, datas.ToList(), false, null);
+            var vm = NewViewModel();
+            await Refresh(vm);
+            return vm;
+        }
+
+        static async Task Refresh(TopViewModel vm)
+        {
+            var reported = new List<int>();
+            await vm.RefreshMeasure(reported.Add);
+            Assert.Equal(Enumerable.Range(1, await vm.MeasureDataCount()), reported);
+        }
+
+        static string[] Ids(TopViewModel vm) => vm.filteredDatas.Select(d => d.MeasurerId).ToArray();
+
+        [Fact]
+        public async Task SearchConditionsFilterRecords()
+        {
+            var vm = await WithRecords(
+                Data("00000001", Today.AddHours(9), 0, "山田", "品川1", "佐藤", "a@example.com"),
+                Data("00000002", Today.AddDays(-3), 0.2f, "鈴木", "横浜2", "田中", "b@example.com"),
+                Data("00000003", Today.AddDays(-10), 0, "山本", "品川3", "佐藤", "c@example.com"));
+            Assert.Equal(new[] { "00000001", "00000002", "00000003" }, Ids(vm));
+
+            async Task Check(Action set, params string[] expected) { set(); await Refresh(vm); Assert.Equal(expected, Ids(vm)); vm.ClearSearchCondition(); }
+            await Check(() => vm.SetSearchConditionSenderMailAddress("b@"), "00000002");
+            await Check(() => vm.SetSearchConditionMeasurerName("山"), "00000001", "00000003");
+            await Check(() => vm.SetSearchConditionCarNumber("品川"), "00000001", "00000003");
+            await Check(() => vm.SetSearchConditionOperatorName("田中"), "00000002");
+            await Check(() => vm.SetSearchConditionJudge(true), "00000002");
+            await Check(() => vm.SetSearchConditionJudge(false), "00000001", "00000003");
+            await Check(() => vm.SetSearchConditionDateTime(true, Today.AddDays(-7), Today), "00000001", "00000002");
+            await Check(() => { vm.SetSearchConditionDateTime(true, Today, Today); vm.SetSearchConditionStartTime(Today.AddDays(-3)); vm.SetSearchConditionEndTime(Today.AddDays(-3)); }, "00000002");
+            await Check(() => vm.SetSearchConditionDateTime(false, Today, Today), "00000001", "00000002", "00000003");
+        }
+
+        [Fact]
+        public async Task SortByHeaderAndDefaultNewestFirst()
+        {
+            var vm = await WithRecords(
+                Data("00000001", Today.AddDays(-1), 0.1f, "b"),
+                Data("00000002", Today.AddDays(-2), 0.3f, "c"),
+                Data("00000003", Today.AddDays(-3), 0.05f, "a"));
+            vm.measureDataSortCondition = new TopViewModel.MeasureDataSortCondition { header = MeasureDataHeader.MeasurementDate, order = SortOrder.Ascending };
+            await Refresh(vm);
+            Assert.Equal(new[] { "00000003", "00000002", "00000001" }, Ids(vm));
+            vm.measureDataSortCondition = new TopViewModel.MeasureDataSortCondition { header = MeasureDataHeader.BreathAlcoholConcentration, order = SortOrder.Descending };
+            await Refresh(vm);
+            Assert.Equal(new[] { "00000002", "00000001", "00000003" }, Ids(vm));
+            vm.measureDataSortCondition = new TopViewModel.MeasureDataSortCondition { header = MeasureDataHeader.MeasurerName, order = SortOrder.Ascending };
+            await Refresh(vm);
+            Assert.Equal(new[] { "00000003", "00000001", "00000002" }, Ids(vm));
+            vm.ClearMeasureDataSortCondition();
+            await Refresh(vm);
+            Assert.Equal(new[] { "00000001", "00000002", "00000003" }, Ids(vm));
+        }
+
+        [Fact]
+        public async Task EditCellSavesOrRejects()
+        {
+            var vm = await WithRecords(Data("00000001", Today.AddHours(8)));
+            var errors = new List<string>();
+            vm.Error.Subscribe(errors.Add);
+            Assert.True(await vm.OnEditMeasureData(0, MeasureDataHeader.VerifierName, "高橋"));
+            Assert.True(await vm.OnEditMeasureData(0, MeasureDataHeader.SicknessFatigueAndLackOfSleep, "NG"));
+            Assert.True(await vm.OnEditMeasureData(0, MeasureDataHeader.MeasurermentType2, "就業後\nAfter work"));
+            Assert.True(await vm.OnEditMeasureData(0, MeasureDataHeader.Instructions, "安全運転"));
+            Assert.False(await vm.OnEditMeasureData(0, MeasureDataHeader.MeasurerRomaName, "山田"));
+            Assert.Single(errors);
+
+            var stored = (await new SqliteMeasureRepository().GetAllAsync(ApplicationPersistant.Instance.CurrentProject.Id)).Single();
+            Assert.Equal(("高橋", 2, MeasureTiming.AfterDrive, "安全運転", ""),
+                (stored.OperatorName, stored.SicknessFatigueAndLackOfSleep, stored.MeasureType, stored.Instructions, stored.MeasurerRomaName));
+        }
+
+        [Fact]
+        public async Task ExportRecordsToCsv()
+        {
+            var vm = await WithRecords(Data("00000001", new DateTime(2025, 4, 1, 13, 45, 0), 0.15f), Data("00000002", Today));
+            var path = Path.GetTempFileName();
+            var reported = new List<int>();
+            var headers = new[] { MeasureDataHeader.MeasurerId, MeasureDataHeader.MeasurementTime, MeasureDataHeader.BreathAlcoholConcentration, MeasureDataHeader.MeasurerName };
+            await vm.ExportCSV(path, vm.filteredDatas.Where(d => d.MeasurerId == "00000001").ToList(), headers, reported.Add);
+            Assert.Equal(new[] { 1 }, reported);
+            Assert.Equal(new[] { "測定者ID,測定時間,呼気Alc濃度,測定者", "00000001,13:45:00,0.15mg/L,山田" },
+                File.ReadAllLines(path, Encoding.GetEncoding("shift_jis")));
+        }
+
+        [Fact]
+        public async Task MeasurersImportEditDeleteExport()
+        {
+            TestDb.OpenNewProject();
+            var vm = NewViewModel();
+            var csv = Path.GetTempFileName();
+            void Write(params string[] lines) => File.WriteAllLines(csv, new[] { string.Join(",", Measurer.csvHeaders) }.Concat(lines), Encoding.GetEncoding("shift_jis"));
+
+            Write("1,山田,Yamada,品川1,佐藤", "2,鈴木,Suzuki,,", "3,田中,Tanaka,横浜3,");
+            var imported = await vm.ImportMeasurer(csv);
+            Assert.Equal((0, 0, 3), (imported.resultCode, imported.errCount, imported.measurers.Count));
+            await vm.SaveMeasurers(imported.measurers, null);
+
+            Write("2,鈴木,Suzuki,,", "4,伊藤,Ito,,", "4,伊藤,Ito,,");
+            imported = await vm.ImportMeasurer(csv);
+            Assert.Equal((0, 2), (imported.resultCode, imported.errCount));
+            Assert.Equal(new[] { "00000004" }, imported.measurers.Select(m => m.Id));
+
+            Write("5,伊藤,伊藤,,");
+            Assert.Equal(-1, (await vm.ImportMeasurer(csv)).resultCode);
+
+            vm.measurerSortCondition = new TopViewModel.MeasurerSortCondition { headerIndex = 3, order = SortOrder.Descending };
+            var reported = new List<int>();
+            await vm.RefreshMeasurer(reported.Add);
+            Assert.Equal(new[] { 1, 2, 3 }, reported);
+            Assert.Equal(new[] { "Yamada", "Tanaka", "Suzuki" }, vm.measurers.Select(m => m.RomaName));
+
+            await vm.UpdateMeasurer(1, "田中二郎", "Tanaka", "高橋", "横浜33");
+            await vm.DeleteMeasurers(new[] { 0, 2 }, null);
+            Assert.Equal(new[] { "00000003" }, vm.measurers.Select(m => m.Id));
+
+            var path = Path.GetTempFileName();
+            await vm.ExportMeasurer(path, null);
+            Assert.Equal(new[] { string.Join(",", Measurer.csvHeaders), "00000003,田中二郎,Tanaka,横浜33,高橋" },
+                File.ReadAllLines(path, Encoding.GetEncoding("shift_jis")));
+            Assert.Equal(1, await vm.FetchMeasurerCount());
+        }
+
+        [Fact]
+        public async Task RetentionDeleteAndAlertOff()
+        {
+            var old = Data("00000001", Today.AddMonths(-4));
+            var vm = await WithRecords(old, new MeasureData("00000002", Today) { IsNeedAlert = true });
+            var other = await new SqliteProjectRepository().CreateProjectAsync("other");
+            await new SqliteMeasureRepository().SaveAllAsync(other.Id, new List<MeasureData> { old }, false, null);
+
+            await vm.UpdateAlertSettingToOff();
+            await Refresh(vm);
+            Assert.DoesNotContain(vm.filteredDatas, d => d.IsNeedAlert);
+
+            Settings.Default.DeleteConditionEarlierThan = 1;
+            await vm.DeleteConditionsDataAsync();
+            await Refresh(vm);
+            Assert.Equal(new[] { "00000002" }, Ids(vm));
+            Assert.Equal(0, await new SqliteMeasureRepository().GetCount(other.Id));
+        }
+
+        [Fact]
+        public async Task DeviceLinesParsedAndDeduplicated()
+        {
+            var vm = await WithRecords(Data("00000001", Today.AddHours(13)));
+            Settings.Default.DeleteConditionEarlierThan = 3;
+            string Line(DateTime d, string rest) => d.ToString("yyMMddHHmmss") + rest;
+            var lines = new[] { "", Line(Today.AddHours(13).AddSeconds(2), "I00000001D000U0C0001F0001X0"), "bad", Line(Today.AddHours(9), "I00000002D015U0C0002F0002X1"),
+                Line(Today.AddHours(9).AddSeconds(3), "I00000002D015U0C0002F0002X1"), Line(Today.AddYears(-2), "I00000003D000U0C0001F0001X0"), "DZ", "" };
+            var reported = new List<int>();
+            var received = vm.WaitForReceiveFromDevice(lines, reported.Add);
+            Assert.Equal(Enumerable.Range(1, lines.Length - 1), reported);
+            Assert.Equal((4, 1), (received.datas.Count, received.errCount));
+
+            var targets = vm.RemoveDuplicatedAndBeforeDeleteCondtionDate(received);
+            var saved = Assert.Single(targets);
+            Assert.Equal(("00000002", 0.15f, true), (saved.MeasurerId, saved.AlcoholValue, saved.IsNeedAlert));
+            Assert.Throws<src.exception.NoAlcoholCheckerDeviceFound>(() => vm.ClearBuffer());
+        }
+    }
+}
