@@ -69,6 +69,7 @@ ssl_cert = <$W/server.crt
 ssl_key = <$W/server.key
 auth_mechanisms = plain login
 auth_failure_delay = 0
+login_trusted_networks = 127.0.0.0/8
 first_valid_uid = 8
 mail_location = mbox:~/mail:INBOX=~/inbox
 pop3_uidl_format = %08Xu%08Xv
