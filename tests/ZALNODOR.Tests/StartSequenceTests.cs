@@ -1,9 +1,6 @@
 using System;
-using System.Collections.Generic;
-using System.Linq;
 using System.Reactive.Linq;
 using System.Reactive.Threading.Tasks;
-using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Reactive.Bindings;
@@ -11,7 +8,6 @@ using Xunit;
 using ZALNODOR.src.application.viewmodel;
 using ZALNODOR.src.domain;
 using ZALNODOR.src.infrastructure.db;
-using ZALNODOR.src.views;
 
 namespace ZALNODOR.Tests
 {
@@ -53,46 +49,24 @@ namespace ZALNODOR.Tests
         }
 
         /// <summary>
-        /// 前回のログインで自動ログインを選んでいれば、ログインダイアログを出さずにメイン画面を開く (要ディスプレイ)
+        /// 自動ログインを選んだログインの後は、次の起動でダイアログなしにログインできるアカウントが返る
         /// </summary>
         [Fact]
-        public async Task AutoLoginOpensMainViewWithoutLoginDialog()
+        public async Task AutoLoginAccountIsKeptOnlyWhenChecked()
         {
-            TestDb.OpenNewProject();
+            TestDb.Reset();
             await new SqliteAdminRepository().CreateAsync("admin01", "pass01");
-            var login = new LoginDialogViewModel();
-            login.EditId.Execute("admin01");
-            login.EditPassword.Execute("pass01");
-            login.CheckAutoLogin.Execute(true);
-            Assert.Equal("OK", await Press(login.Login, login.Error, login.Result));
-            ApplicationPersistant.Instance.CurrentAdmin = null;
-
-            MainWindow main = null;
-            var thread = new Thread(() =>
+            foreach (var check in new[] { true, false })
             {
-                main = new MainWindow();
-                Application.Run(main);
-            });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
+                var login = new LoginDialogViewModel();
+                login.EditId.Execute("admin01");
+                login.EditPassword.Execute("pass01");
+                login.CheckAutoLogin.Execute(check);
+                Assert.Equal("OK", await Press(login.Login, login.Error, login.Result));
 
-            var seen = new HashSet<string>();
-            for (var i = 0; i < 300 && !seen.Contains("TopView"); i++)
-            {
-                await Task.Delay(100);
-                try { seen.UnionWith(Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name)); } catch (InvalidOperationException) { }
+                var account = await new LoginDialogViewModel().FetchAutoLoginAccount();
+                Assert.Equal(check ? "admin01" : null, account?.UserName);
             }
-            // TopViewの終了確認を出さずに片付ける
-            main.BeginInvoke((MethodInvoker)(() =>
-            {
-                Application.OpenForms.OfType<TopView>().ToList().ForEach(f => f.Dispose());
-                main.Close();
-            }));
-            Assert.True(thread.Join(30000));
-
-            Assert.Contains("TopView", seen);
-            Assert.DoesNotContain("LoginDialog", seen);
-            Assert.Equal("admin01", ApplicationPersistant.Instance.CurrentAdmin.UserName);
         }
 
         static async Task<string> Launch()

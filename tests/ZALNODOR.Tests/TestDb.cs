@@ -21,9 +21,10 @@ namespace ZALNODOR.Tests
             System.Data.SQLite.SQLiteConnection.ClearAllPools();
             // AppDBConnection はDBを実行ファイル(dotnet test ではテストホスト)の隣に置くので、
             // そこにスキーマを用意する
+            var schema = Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "resources", "db", "schema.sql");
+            var hostSchema = Path.Combine(Path.GetDirectoryName(DbFile), "schema.sql");
             Directory.CreateDirectory(Path.GetDirectoryName(DbFile));
-            File.Copy(Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "resources", "db", "schema.sql"),
-                Path.Combine(Path.GetDirectoryName(DbFile), "schema.sql"), true);
+            if (Path.GetFullPath(schema) != Path.GetFullPath(hostSchema)) File.Copy(schema, hostSchema, true);
             File.Delete(DbFile);
             Settings.Default.Reset();
             ApplicationPersistant.Instance.CurrentProject = null;

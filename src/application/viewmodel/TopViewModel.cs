@@ -327,7 +327,16 @@ namespace ZALNODOR.src.application.viewmodel
             var location = DataAt(row)?.Location;
             if (location.HasValue)
             {
-                Process.Start(location.Value.GoogleMapURl);
+                try
+                {
+                    Process.Start(location.Value.GoogleMapURl);
+                }
+                catch (Exception e)
+                {
+                    // 既定のブラウザがない環境では開けないので、落とさずに知らせる
+                    NornerenLog.Error(e.Message);
+                    Error.OnNext("ブラウザで地図を開けませんでした。");
+                }
             }
         }
 

@@ -101,7 +101,8 @@ namespace ZALNODOR.Dialog
                 return;
             }
             progressBar.Value = Math.Max(0, Math.Min(value, progressBar.Maximum));
-            if (value >= _max)
+            // Taskを返す処理は終わった時に閉じる(処理中のメッセージボックスの後ろで閉じようとしない)
+            if (value >= _max && !_waitTask)
             {
                 // 最後の報告の後に残る処理（結果の代入など）を少し待ってから閉じる
                 await Task.WhenAny(_task, Task.Delay(1000));
