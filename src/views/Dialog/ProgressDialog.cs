@@ -101,8 +101,7 @@ namespace ZALNODOR.Dialog
                 return;
             }
             progressBar.Value = Math.Max(0, Math.Min(value, progressBar.Maximum));
-            // Taskを返す処理は終わった時に閉じる(処理中のメッセージボックスの後ろで閉じようとしない)
-            if (value >= _max && !_waitTask)
+            if (value >= _max)
             {
                 // 最後の報告の後に残る処理（結果の代入など）を少し待ってから閉じる
                 await Task.WhenAny(_task, Task.Delay(1000));
@@ -117,6 +116,14 @@ namespace ZALNODOR.Dialog
                 return;
             }
             _closed = true;
+            // Monoでは閉じる要求が失われることがある(メッセージボックスの下で無効になっている時など)ので、閉じるまで繰り返す
+            var retry = new System.Windows.Forms.Timer { Interval = 200 };
+            retry.Tick += (s, e) =>
+            {
+                if (IsDisposed || !Visible) retry.Dispose();
+                else if (Enabled) Close();
+            };
+            retry.Start();
             Close();
         }
 
