@@ -18,7 +18,8 @@ namespace ZALNODOR.Tests
         public void ProgressDialogClosesByItself()
         {
             var reported = 0;
-            var thread = new Thread(() =>
+            var watch = Stopwatch.StartNew();
+            UiThread.Run(() =>
             {
                 var owner = new Form();
                 var works = new Action<ProgressDialog>[]
@@ -33,22 +34,15 @@ namespace ZALNODOR.Tests
                     // maxが0以下ならすぐ閉じる
                     d => d.Init("", "", 0, (p, max) => { }),
                 };
-                owner.Shown += (s, e) =>
+                owner.Show();
+                foreach (var init in works)
                 {
-                    foreach (var init in works)
-                    {
-                        var dialog = new ProgressDialog(owner);
-                        init(dialog);
-                        dialog.ShowDialog();
-                    }
-                    owner.Close();
-                };
-                Application.Run(owner);
-            });
-            thread.SetApartmentState(ApartmentState.STA);
-            var watch = Stopwatch.StartNew();
-            thread.Start();
-            Assert.True(thread.Join(20000));
+                    var dialog = new ProgressDialog(owner);
+                    init(dialog);
+                    dialog.ShowDialog();
+                }
+                owner.Close();
+            }, 20000);
             Assert.True(watch.Elapsed < TimeSpan.FromSeconds(10));
             Assert.Equal(3, reported);
         }
@@ -57,16 +51,13 @@ namespace ZALNODOR.Tests
         public void ProgressDialogCancelButtonCancelsTheSource()
         {
             var cancel = new CancellationTokenSource();
-            var thread = new Thread(() =>
+            UiThread.Run(() =>
             {
                 var dialog = new ProgressDialog(null, cancel);
                 dialog.Init("", "", 1, async (p, max) => await Task.Delay(-1, cancel.Token));
                 dialog.Shown += (s, e) => ((Button)dialog.Controls.Find("bt_cancel", true)[0]).PerformClick();
                 dialog.ShowDialog();
-            });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            Assert.True(thread.Join(20000));
+            }, 20000);
             Assert.True(cancel.IsCancellationRequested);
         }
     }

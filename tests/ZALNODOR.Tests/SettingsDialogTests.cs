@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data.SQLite;
 using System.Linq;
-using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Xunit;
@@ -24,7 +23,7 @@ namespace ZALNODOR.Tests
         {
             var project = TestDb.OpenNewProject();
             var stayed = false;
-            var (result, boxes) = Run(new PickUpListHeaderDialog(), async d =>
+            var (result, boxes) = Run(() => new PickUpListHeaderDialog(), async d =>
             {
                 await Until(() => d.Controls.Find("bt_ok", true)[0].Enabled);
                 foreach (var cb in d.Controls.Find("pl_headers", true)[0].Controls.OfType<CheckBox>()) cb.Checked = false;
@@ -50,7 +49,7 @@ namespace ZALNODOR.Tests
                     c.ExecuteAsync("insert into Measure (project_id, measurer_id, measure_date) values (@p, '00000001', @d)",
                         new SQLiteParameter("@p", project.Id), new SQLiteParameter("@d", date.ToString("yyyyMMdd HH:mm:ss"))).Wait();
 
-            var (result, _) = Run(new DataRetationSetting(), d =>
+            var (result, _) = Run(() => new DataRetationSetting(), d =>
             {
                 ((RadioButton)d.Controls.Find("rb_one_year", true)[0]).Checked = true;
                 Click(d, "bt_ok");
@@ -67,7 +66,7 @@ namespace ZALNODOR.Tests
         public void AddMeasureDialogRefusesInvalidIdAndSavesValidOne()
         {
             var project = TestDb.OpenNewProject();
-            var (_, boxes) = Run(new AddMeasureDialog(), d =>
+            var (_, boxes) = Run(() => new AddMeasureDialog(), d =>
             {
                 d.Controls.Find("tb_id", true)[0].Text = "12a";
                 d.Controls.Find("tb_name", true)[0].Text = "山田太郎";
@@ -91,12 +90,13 @@ namespace ZALNODOR.Tests
         /// <summary>
         /// ダイアログを開いて script を流し、閉じるのを待つ。出たメッセージボックスは閉じてその見出しを集める
         /// </summary>
-        static (DialogResult, List<string>) Run(Form dialog, Func<Form, Task> script)
+        static (DialogResult, List<string>) Run(Func<Form> create, Func<Form, Task> script)
         {
             var boxes = new List<string>();
             var result = DialogResult.None;
-            var thread = new Thread(() =>
+            UiThread.Run(() =>
             {
+                var dialog = create();
                 var timer = new System.Windows.Forms.Timer { Interval = 50 };
                 timer.Tick += (s, e) =>
                 {
@@ -116,9 +116,6 @@ namespace ZALNODOR.Tests
                 result = dialog.ShowDialog();
                 timer.Dispose();
             });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            Assert.True(thread.Join(30000));
             return (result, boxes);
         }
     }
