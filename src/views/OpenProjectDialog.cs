@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Reactive.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using ZALNODOR.src.application.viewmodel;
 
@@ -15,8 +14,8 @@ namespace ZALNODOR.src.views
         public OpenProjectDialog()
         {
             InitializeComponent();
-            // Monoは閉じたダイアログを破棄しないとファイナライザから親フォームに触れて落ちるので、閉じたら破棄する
-            this.FormClosed += (s, e) => SynchronizationContext.Current.Post(_ => Dispose(), null);
+            // 閉じたら破棄する (Monoでは表示中に出たメッセージボックスがこのダイアログを持ち主にし、破棄しないとそのファイナライザが閉じたダイアログをレイアウトして解放済みのフォントで落ちる)
+            this.FormClosed += (s, e) => BeginInvoke((MethodInvoker)Dispose);
             var viewModel = new OpenProjectDialogViewModel();
 
             lb_projects.SelectedIndexChanged += (s, e) =>

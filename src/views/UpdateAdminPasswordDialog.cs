@@ -1,6 +1,5 @@
 using System;
 using System.Reactive.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using ZALNODOR.src.application.viewmodel;
 
@@ -14,8 +13,8 @@ namespace ZALNODOR.src.views
         public UpdateAdminPasswordDialog()
         {
             InitializeComponent();
-            // Monoは閉じたダイアログを破棄しないとファイナライザから親フォームに触れて落ちるので、閉じたら破棄する
-            this.FormClosed += (s, e) => SynchronizationContext.Current.Post(_ => Dispose(), null);
+            // 閉じたら破棄する (Monoでは表示中に出たメッセージボックスがこのダイアログを持ち主にし、破棄しないとそのファイナライザが閉じたダイアログをレイアウトして解放済みのフォントで落ちる)
+            this.FormClosed += (s, e) => BeginInvoke((MethodInvoker)Dispose);
             var viewModel = new UpdateAdminPasswordDialogViewModel();
 
             tb_new_password.TextChanged += (s, e) => viewModel.EditNewPassword.Execute(tb_new_password.Text);

@@ -1,6 +1,5 @@
 using System;
 using System.Reactive.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using ZALNODOR.src.application.viewmodel;
 using ZALNODOR.src.infrastructure.db;
@@ -15,8 +14,8 @@ namespace ZALNODOR.src.views
         public UpdateProjectDialog()
         {
             InitializeComponent();
-            // Monoは閉じたダイアログを破棄しないとファイナライザから親フォームに触れて落ちるので、閉じたら破棄する
-            this.FormClosed += (s, e) => SynchronizationContext.Current.Post(_ => Dispose(), null);
+            // 閉じたら破棄する (Monoでは表示中に出たメッセージボックスがこのダイアログを持ち主にし、破棄しないとそのファイナライザが閉じたダイアログをレイアウトして解放済みのフォントで落ちる)
+            this.FormClosed += (s, e) => BeginInvoke((MethodInvoker)Dispose);
             var viewModel = new UpdateProjectDialogViewModel(new SqliteProjectRepository());
 
             tb_name.Text = viewModel.CurrentProjectName;

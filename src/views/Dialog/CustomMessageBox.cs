@@ -1,4 +1,3 @@
-using System.Threading;
 using System.Windows.Forms;
 
 namespace ZALNODOR.Dialog
@@ -11,8 +10,8 @@ namespace ZALNODOR.Dialog
         public CustomMessageBox(string title, string message, string yesText, string noText)
         {
             InitializeComponent();
-            // Monoは閉じたダイアログを破棄しないとファイナライザから親フォームに触れて落ちるので、閉じたら破棄する
-            this.FormClosed += (s, e) => SynchronizationContext.Current.Post(_ => Dispose(), null);
+            // 閉じたら破棄する (Monoでは表示中に出たメッセージボックスがこのダイアログを持ち主にし、破棄しないとそのファイナライザが閉じたダイアログをレイアウトして解放済みのフォントで落ちる)
+            this.FormClosed += (s, e) => BeginInvoke((MethodInvoker)Dispose);
             this.Text = title;
             lb_message.Text = message;
             bt_yes.Text = yesText;

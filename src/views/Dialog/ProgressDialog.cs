@@ -22,8 +22,8 @@ namespace ZALNODOR.Dialog
         public ProgressDialog(Form owner)
         {
             InitializeComponent();
-            // Monoは閉じたダイアログを破棄しないとファイナライザから親フォームに触れて落ちるので、閉じたら破棄する
-            this.FormClosed += (s, e) => SynchronizationContext.Current.Post(_ => Dispose(), null);
+            // 閉じたら破棄する (Monoでは表示中に出たメッセージボックスがこのダイアログを持ち主にし、破棄しないとそのファイナライザが閉じたダイアログをレイアウトして解放済みのフォントで落ちる)
+            this.FormClosed += (s, e) => BeginInvoke((MethodInvoker)Dispose);
             this.Owner = owner;
             this.Shown += OnShown;
         }

@@ -20,6 +20,8 @@ namespace ZALNODOR.Dialog
             ViewModel.Result.Subscribe(result => DialogResult = result);
 
             this.Load += (s, e) => Search();
+            // 閉じたら破棄する (Monoでは表示中に出たメッセージボックスがこのダイアログを持ち主にし、破棄しないとそのファイナライザが閉じたダイアログをレイアウトして解放済みのフォントで落ちる)
+            this.FormClosed += (s, e) => BeginInvoke((MethodInvoker)Dispose);
         }
 
         private void Search()

@@ -29,7 +29,7 @@ namespace ZALNODOR.src.views.Settings.Data
                 };
             }
 
-            // 呼び出し側は破棄しないので閉じたら自分で破棄する (Mono では持ち主付きのまま残ったフォームのファイナライザが落ちる)
+            // 閉じたら破棄する (Monoでは表示中に出たメッセージボックスがこのダイアログを持ち主にし、破棄しないとそのファイナライザが閉じたダイアログをレイアウトして解放済みのフォントで落ちる)
             this.FormClosed += (s, e) => BeginInvoke((MethodInvoker)Dispose);
         }
 

@@ -27,6 +27,8 @@ namespace ZALNODOR.src.views.Settings.Data
             });
 
             this.Load += OnLoad;
+            // 閉じたら破棄する (Monoでは表示中に出たメッセージボックスがこのダイアログを持ち主にし、破棄しないとそのファイナライザが閉じたダイアログをレイアウトして解放済みのフォントで落ちる)
+            this.FormClosed += (s, e) => BeginInvoke((MethodInvoker)Dispose);
         }
 
         private async void OnLoad(object sender, EventArgs e)

@@ -28,6 +28,8 @@ namespace ZALNODOR.src.views.Settings.mail
 
             this.Load += OnLoad;
             this.FormClosed += (s, e) => _viewModel.Dispose();
+            // 閉じたら破棄する (Monoでは表示中に出たメッセージボックスがこのダイアログを持ち主にし、破棄しないとそのファイナライザが閉じたダイアログをレイアウトして解放済みのフォントで落ちる)
+            this.FormClosed += (s, e) => BeginInvoke((MethodInvoker)Dispose);
         }
 
         private async void OnLoad(object sender, EventArgs e)
