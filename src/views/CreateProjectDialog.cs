@@ -2,6 +2,7 @@ using System;
 using System.Reactive.Linq;
 using System.Windows.Forms;
 using ZALNODOR.src.application.viewmodel;
+using ZALNODOR.src.extention;
 
 namespace ZALNODOR.src.views
 {
@@ -14,8 +15,7 @@ namespace ZALNODOR.src.views
         public CreateProjectDialog(bool isFirstProject)
         {
             InitializeComponent();
-            // 閉じたら破棄する (Monoでは表示中に出たメッセージボックスがこのダイアログを持ち主にし、破棄しないとそのファイナライザが閉じたダイアログをレイアウトして解放済みのフォントで落ちる)
-            this.FormClosed += (s, e) => BeginInvoke((MethodInvoker)Dispose);
+            this.DisposeOnClosed();
             var viewModel = new CreateProjectDialogViewModel();
             lb_info.Text = isFirstProject ? "最初のプロジェクトを作成してください。" : "作成するプロジェクト名を入力してください。";
 

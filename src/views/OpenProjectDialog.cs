@@ -3,6 +3,7 @@ using System.Linq;
 using System.Reactive.Linq;
 using System.Windows.Forms;
 using ZALNODOR.src.application.viewmodel;
+using ZALNODOR.src.extention;
 
 namespace ZALNODOR.src.views
 {
@@ -14,8 +15,7 @@ namespace ZALNODOR.src.views
         public OpenProjectDialog()
         {
             InitializeComponent();
-            // 閉じたら破棄する (Monoでは表示中に出たメッセージボックスがこのダイアログを持ち主にし、破棄しないとそのファイナライザが閉じたダイアログをレイアウトして解放済みのフォントで落ちる)
-            this.FormClosed += (s, e) => BeginInvoke((MethodInvoker)Dispose);
+            this.DisposeOnClosed();
             var viewModel = new OpenProjectDialogViewModel();
 
             lb_projects.SelectedIndexChanged += (s, e) =>

@@ -2,6 +2,7 @@ using System;
 using System.Reactive.Linq;
 using System.Windows.Forms;
 using ZALNODOR.src.application.viewmodel;
+using ZALNODOR.src.extention;
 
 namespace ZALNODOR.src.views
 {
@@ -13,8 +14,7 @@ namespace ZALNODOR.src.views
         public UpdateAdminPasswordDialog()
         {
             InitializeComponent();
-            // 閉じたら破棄する (Monoでは表示中に出たメッセージボックスがこのダイアログを持ち主にし、破棄しないとそのファイナライザが閉じたダイアログをレイアウトして解放済みのフォントで落ちる)
-            this.FormClosed += (s, e) => BeginInvoke((MethodInvoker)Dispose);
+            this.DisposeOnClosed();
             var viewModel = new UpdateAdminPasswordDialogViewModel();
 
             tb_new_password.TextChanged += (s, e) => viewModel.EditNewPassword.Execute(tb_new_password.Text);

@@ -1,4 +1,5 @@
 using System.Windows.Forms;
+using ZALNODOR.src.extention;
 
 namespace ZALNODOR.Dialog
 {
@@ -10,8 +11,7 @@ namespace ZALNODOR.Dialog
         public CustomMessageBox(string title, string message, string yesText, string noText)
         {
             InitializeComponent();
-            // 閉じたら破棄する (Monoでは表示中に出たメッセージボックスがこのダイアログを持ち主にし、破棄しないとそのファイナライザが閉じたダイアログをレイアウトして解放済みのフォントで落ちる)
-            this.FormClosed += (s, e) => BeginInvoke((MethodInvoker)Dispose);
+            this.DisposeOnClosed();
             this.Text = title;
             lb_message.Text = message;
             bt_yes.Text = yesText;

@@ -3,6 +3,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using ZALNODOR.src.infrastructure.log;
+using ZALNODOR.src.extention;
 
 namespace ZALNODOR.Dialog
 {
@@ -22,8 +23,7 @@ namespace ZALNODOR.Dialog
         public ProgressDialog(Form owner)
         {
             InitializeComponent();
-            // 閉じたら破棄する (Monoでは表示中に出たメッセージボックスがこのダイアログを持ち主にし、破棄しないとそのファイナライザが閉じたダイアログをレイアウトして解放済みのフォントで落ちる)
-            this.FormClosed += (s, e) => BeginInvoke((MethodInvoker)Dispose);
+            this.DisposeOnClosed();
             this.Owner = owner;
             this.Shown += OnShown;
         }

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using ZALNODOR.src.application.viewmodel;
+using ZALNODOR.src.extention;
 
 namespace ZALNODOR.Dialog
 {
@@ -20,8 +21,7 @@ namespace ZALNODOR.Dialog
             ViewModel.Result.Subscribe(result => DialogResult = result);
 
             this.Load += (s, e) => Search();
-            // 閉じたら破棄する (Monoでは表示中に出たメッセージボックスがこのダイアログを持ち主にし、破棄しないとそのファイナライザが閉じたダイアログをレイアウトして解放済みのフォントで落ちる)
-            this.FormClosed += (s, e) => BeginInvoke((MethodInvoker)Dispose);
+            this.DisposeOnClosed();
         }
 
         private void Search()

@@ -1,5 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
+using ZALNODOR.src.extention;
 
 namespace ZALNODOR.src.views.components
 {
@@ -11,8 +12,7 @@ namespace ZALNODOR.src.views.components
         public ImageDialogView(string path)
         {
             InitializeComponent();
-            // 閉じたら破棄する (Monoでは表示中に出たメッセージボックスがこのダイアログを持ち主にし、破棄しないとそのファイナライザが閉じたダイアログをレイアウトして解放済みのフォントで落ちる)
-            this.FormClosed += (s, e) => BeginInvoke((MethodInvoker)Dispose);
+            this.DisposeOnClosed();
             this.Text = path;
         }
 

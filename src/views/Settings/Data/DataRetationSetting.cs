@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using ZALNODOR.src.application.viewmodel;
 using ZALNODOR.src.domain;
 using ZALNODOR.src.infrastructure.db;
+using ZALNODOR.src.extention;
 
 namespace ZALNODOR.src.views.Settings.Data
 {
@@ -29,8 +30,7 @@ namespace ZALNODOR.src.views.Settings.Data
                 };
             }
 
-            // 閉じたら破棄する (Monoでは表示中に出たメッセージボックスがこのダイアログを持ち主にし、破棄しないとそのファイナライザが閉じたダイアログをレイアウトして解放済みのフォントで落ちる)
-            this.FormClosed += (s, e) => BeginInvoke((MethodInvoker)Dispose);
+            this.DisposeOnClosed();
         }
 
         private async void bt_ok_Click(object sender, EventArgs e)

@@ -4,6 +4,7 @@ using Reactive.Bindings;
 using ZALNODOR.src.application;
 using ZALNODOR.src.application.viewmodel;
 using ZALNODOR.src.infrastructure.db;
+using ZALNODOR.src.extention;
 
 namespace ZALNODOR.src.views.Settings.Data
 {
@@ -27,8 +28,7 @@ namespace ZALNODOR.src.views.Settings.Data
             });
 
             this.Load += OnLoad;
-            // 閉じたら破棄する (Monoでは表示中に出たメッセージボックスがこのダイアログを持ち主にし、破棄しないとそのファイナライザが閉じたダイアログをレイアウトして解放済みのフォントで落ちる)
-            this.FormClosed += (s, e) => BeginInvoke((MethodInvoker)Dispose);
+            this.DisposeOnClosed();
         }
 
         private async void OnLoad(object sender, EventArgs e)

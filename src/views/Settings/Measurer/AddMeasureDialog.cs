@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using ZALNODOR.src.application.viewmodel;
 using ZALNODOR.src.infrastructure.db;
+using ZALNODOR.src.extention;
 
 namespace ZALNODOR.src.views.Settings.Measurer
 {
@@ -34,12 +35,8 @@ namespace ZALNODOR.src.views.Settings.Measurer
                 Close();
             }));
 
-            // 閉じたら破棄する (Monoでは表示中に出たメッセージボックスがこのダイアログを持ち主にし、破棄しないとそのファイナライザが閉じたダイアログをレイアウトして解放済みのフォントで落ちる)
-            this.FormClosed += (s, e) =>
-            {
-                _viewModel.Dispose();
-                BeginInvoke((MethodInvoker)Dispose);
-            };
+            this.FormClosed += (s, e) => _viewModel.Dispose();
+            this.DisposeOnClosed();
         }
 
         private void bt_save_Click(object sender, EventArgs e)

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using ZALNODOR.Dialog;
 using ZALNODOR.src.application.viewmodel;
 using ZALNODOR.src.infrastructure.db;
+using ZALNODOR.src.extention;
 
 namespace ZALNODOR.src.views.Settings.mail
 {
@@ -28,8 +29,7 @@ namespace ZALNODOR.src.views.Settings.mail
 
             this.Load += OnLoad;
             this.FormClosed += (s, e) => _viewModel.Dispose();
-            // 閉じたら破棄する (Monoでは表示中に出たメッセージボックスがこのダイアログを持ち主にし、破棄しないとそのファイナライザが閉じたダイアログをレイアウトして解放済みのフォントで落ちる)
-            this.FormClosed += (s, e) => BeginInvoke((MethodInvoker)Dispose);
+            this.DisposeOnClosed();
         }
 
         private async void OnLoad(object sender, EventArgs e)
