@@ -51,10 +51,6 @@ namespace ZALNODOR.Tests
             _checker = checker;
         }
 
-        static TopViewModel NewViewModel() => new TopViewModel(new SqliteMeasurerRepository(), new SqliteProjectRepository(),
-            new SqliteMailSettingsRepository(), new SqliteMeasureRepository(), new DisckedPictureRepository(),
-            new ApplicationSettingRepositoryImpl(), null);
-
         /// <summary>ポート選択ダイアログのビューモデルで代役のポートにつなぎ、その機器を vm に持たせる</summary>
         static void Connect(TopViewModel vm)
         {
@@ -75,7 +71,7 @@ namespace ZALNODOR.Tests
         public async Task LoadSavesRecordsOnce()
         {
             TestDb.OpenNewProject();
-            var vm = NewViewModel();
+            var vm = TestDb.NewTopViewModel();
 
             // TopView.LoadFromDevice の流れ
             async Task<(int saved, int errors)> Load()
@@ -107,7 +103,7 @@ namespace ZALNODOR.Tests
             var project = TestDb.OpenNewProject();
             var repository = new SqliteMeasurerRepository();
             foreach (var id in new[] { "00000011", "00000012", "00000013" }) await repository.CreateAsync(id, project.Id, "測定者" + id);
-            var vm = NewViewModel();
+            var vm = TestDb.NewTopViewModel();
             await vm.RefreshMeasurer(_ => { });
             File.Delete(_checker.IdFile);
             Connect(vm);

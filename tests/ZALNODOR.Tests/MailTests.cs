@@ -59,8 +59,7 @@ namespace ZALNODOR.Tests
             var pictures = Path.GetDirectoryName(Path.GetDirectoryName(device.PicturePath));
             if (Directory.Exists(pictures)) Directory.Delete(pictures, true);
             await new SqliteMeasureRepository().SaveAllAsync(project.Id, new List<MeasureData> { device }, false, null);
-            var vm = new TopViewModel(new SqliteMeasurerRepository(), new SqliteProjectRepository(), new SqliteMailSettingsRepository(),
-                new SqliteMeasureRepository(), new DisckedPictureRepository(), new ApplicationSettingRepositoryImpl(), null);
+            var vm = TestDb.NewTopViewModel();
 
             // 件名が AlcoholChecker のメール4通(うち1通は本文が測定データでない)
             Assert.Equal(4, await Receive(vm));

@@ -3,7 +3,9 @@ using System.Windows.Forms;
 using Xunit;
 using ZALNODOR.Properties;
 using ZALNODOR.src.domain;
+using ZALNODOR.src.application.viewmodel;
 using ZALNODOR.src.domain.entity;
+using ZALNODOR.src.infrastructure.db;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -31,11 +33,16 @@ namespace ZALNODOR.Tests
             ApplicationPersistant.Instance.CurrentAdmin = null;
         }
 
+        /// <summary>TopView と同じリポジトリで作るメイン画面のビューモデル</summary>
+        public static TopViewModel NewTopViewModel() => new TopViewModel(new SqliteMeasurerRepository(), new SqliteProjectRepository(),
+            new SqliteMailSettingsRepository(), new SqliteMeasureRepository(), new DisckedPictureRepository(),
+            new ApplicationSettingRepositoryImpl(), null);
+
         /// <summary>新しいDBにプロジェクトを作って開く</summary>
         public static Project OpenNewProject(string name = "test")
         {
             Reset();
-            var project = new src.infrastructure.db.SqliteProjectRepository().CreateProjectAsync(name).Result;
+            var project = new SqliteProjectRepository().CreateProjectAsync(name).Result;
             ApplicationPersistant.Instance.OpenProject(project);
             return project;
         }

@@ -19,10 +19,6 @@ namespace ZALNODOR.Tests
     {
         static readonly DateTime Today = DateTime.Today;
 
-        static TopViewModel NewViewModel() => new TopViewModel(new SqliteMeasurerRepository(), new SqliteProjectRepository(),
-            new SqliteMailSettingsRepository(), new SqliteMeasureRepository(), new DisckedPictureRepository(),
-            new ApplicationSettingRepositoryImpl(), null);
-
         static MeasureData Data(string id, DateTime date, float value = 0, string name = "山田", string car = "品川1", string op = "佐藤", string mail = "a@example.com")
             => new MeasureData(id, date) { AlcoholValue = value, MeasurerName = name, VehicleNumber = car, OperatorName = op, SenderMailAddress = mail };
 
@@ -31,7 +27,7 @@ namespace ZALNODOR.Tests
         {
             var project = TestDb.OpenNewProject();
             await new SqliteMeasureRepository().SaveAllAsync(project.Id, datas.ToList(), false, null);
-            var vm = NewViewModel();
+            var vm = TestDb.NewTopViewModel();
             await Refresh(vm);
             return vm;
         }
@@ -122,7 +118,7 @@ namespace ZALNODOR.Tests
         public async Task MeasurersImportEditDeleteExport()
         {
             TestDb.OpenNewProject();
-            var vm = NewViewModel();
+            var vm = TestDb.NewTopViewModel();
             var csv = Path.GetTempFileName();
             void Write(params string[] lines) => File.WriteAllLines(csv, new[] { string.Join(",", Measurer.csvHeaders) }.Concat(lines), Encoding.GetEncoding("shift_jis"));
 
