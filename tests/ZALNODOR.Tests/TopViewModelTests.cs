@@ -1,10 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using MimeKit;
 using Xunit;
 using ZALNODOR.Properties;
 using ZALNODOR.src.application;
@@ -99,6 +102,36 @@ namespace ZALNODOR.Tests
             var stored = (await new SqliteMeasureRepository().GetAllAsync(ApplicationPersistant.Instance.CurrentProject.Id)).Single();
             Assert.Equal(("高橋", 2, MeasureTiming.AfterDrive, "安全運転", ""),
                 (stored.OperatorName, stored.SicknessFatigueAndLackOfSleep, stored.MeasureType, stored.Instructions, stored.MeasurerRomaName));
+        }
+
+        [Fact]
+        public async Task MailPhotosTwelveHoursApartKeepTheirOwnFiles()
+        {
+            var vm = await WithRecords();
+            MimeMessage Mail(string time, Color color)
+            {
+                var jpeg = new MemoryStream();
+                using (var bitmap = new Bitmap(8, 8))
+                {
+                    using (var g = Graphics.FromImage(bitmap)) g.Clear(color);
+                    bitmap.Save(jpeg, ImageFormat.Jpeg);
+                }
+                var body = new BodyBuilder { TextBody = "{\"date\":\"20250611 " + time + "\",\"alcohol\":{\"Value\":0.0,\"Unit\":\"mgL\"},\"measurer\":{\"id\":\"10000002\"},\"measureCount\":1,\"SensorLifeType\":\"Normal\"}" };
+                body.Attachments.Add("photo.jpg", jpeg.ToArray(), new ContentType("image", "jpeg"));
+                var message = new MimeMessage { Subject = "AlcoholChecker measure result", Body = body.ToMessageBody() };
+                message.From.Add(MailboxAddress.Parse("device1@example.com"));
+                return message;
+            }
+            var datas = await vm.GetFromMail(new List<MimeMessage> { Mail("06:20:40", Color.Red), Mail("18:20:40", Color.Blue) }, null);
+            await vm.SaveAllMeasure(datas, true, i => { });
+            await Refresh(vm);
+
+            // 新しい順: 18:20:40 は青、06:20:40 は赤の写真
+            Assert.Equal(new[] { 18, 6 }, vm.filteredDatas.Select(d => d.MeasureDate.Hour));
+            Assert.NotEqual(vm.ImagePath(0), vm.ImagePath(1));
+            Color Pixel(Image image) => ((Bitmap)image).GetPixel(4, 4);
+            Assert.True(Pixel(vm.GetImage(0)).B > 200 && Pixel(vm.GetImage(1)).R > 200);
+            Assert.True(Pixel(await vm.filteredDatas[0].LoadPicture()).B > 200 && Pixel(await vm.filteredDatas[1].LoadPicture()).R > 200);
         }
 
         [Fact]

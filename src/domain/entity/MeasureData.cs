@@ -163,8 +163,7 @@ namespace ZALNODOR.src.domain.entity
 
         /// <summary>
         /// This throws ProjectNotOpenedException when no project is open, so it is never null or
-        /// empty while a project is open. The "hh" in the file name is the 12-hour clock, so 01:00
-        /// and 13:00 on the same day at the same minute and second map to the same file.
+        /// empty while a project is open. The "HH" in the file name is the 24-hour clock.
         /// </summary>
         public string PicturePath
         {
@@ -177,7 +176,7 @@ namespace ZALNODOR.src.domain.entity
                     "ZALNODOR", 
                     ApplicationPersistant.Instance.CurrentProject.Id.ToString(),
                     this.MeasurerId);
-                var filename = this.MeasureDate.ToString("yyyyMMddhhmmss") + ".jpeg";
+                var filename = this.MeasureDate.ToString("yyyyMMddHHmmss") + ".jpeg";
 
                 return Path.Combine(folderPath, filename);
             }
@@ -373,7 +372,7 @@ namespace ZALNODOR.src.domain.entity
                 case MeasureDataHeader.MeasurerRomaName:
                     return this.MeasurerRomaName;
                 case MeasureDataHeader.MeasurerPic:
-                    // This repeats the PicturePath layout, including the 12-hour "hh", so both
+                    // This repeats the PicturePath layout, including the 24-hour "HH", so both
                     // must change together. It returns an empty string when the file does not
                     // exist.
                     var folderPath = Path.Combine(
@@ -382,7 +381,7 @@ namespace ZALNODOR.src.domain.entity
                         ApplicationPersistant.Instance.CurrentProject.Id.ToString(),
                         this.MeasurerId
                     );
-                    var filename = this.MeasureDate.ToString("yyyyMMddhhmmss") + ".jpeg";
+                    var filename = this.MeasureDate.ToString("yyyyMMddHHmmss") + ".jpeg";
                     var fullPath = Path.Combine(folderPath, filename);
                     if (new FileInfo(fullPath).Exists is false) return "";
                     return fullPath;

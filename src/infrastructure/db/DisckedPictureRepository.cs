@@ -29,7 +29,7 @@ namespace ZALNODOR.src.infrastructure.db
             {
                 direcotry.Create();
             }
-            var target = date.ToString("yyyyMMddhhmmss") + ".jpeg";
+            var target = date.ToString("yyyyMMddHHmmss") + ".jpeg";
             FileInfo file = new FileInfo(Path.Combine(direcotry.FullName, target));
             if (!file.Exists)
             {
@@ -64,7 +64,7 @@ namespace ZALNODOR.src.infrastructure.db
             {
                 direcotry.Create();
             }
-            var target = date.ToString("yyyyMMddhhmmss") + ".jpeg";
+            var target = date.ToString("yyyyMMddHHmmss") + ".jpeg";
             FileInfo file = new FileInfo(Path.Combine(direcotry.FullName, target));
             if (file.Exists)
             {
