@@ -60,5 +60,26 @@ namespace ZALNODOR.Tests
             }, 20000);
             Assert.True(cancel.IsCancellationRequested);
         }
+
+        [Fact]
+        public void CustomMessageBoxAnswersNoUnlessYesPressed()
+        {
+            DialogResult Answer(Action<CustomMessageBox> close)
+            {
+                var result = DialogResult.None;
+                UiThread.Run(() =>
+                {
+                    var box = new CustomMessageBox("削除", "選択したデータを削除しますか？", "OK", "キャンセル");
+                    box.Shown += (s, e) => box.BeginInvoke((MethodInvoker)(() => close(box)));
+                    result = box.ShowDialog(null);
+                }, 20000);
+                return result;
+            }
+            Button Find(Form box, string name) => (Button)box.Controls.Find(name, true)[0];
+            // 閉じるボタン(WM_CLOSE)とキャンセルはNo、OKだけがYes
+            Assert.Equal(DialogResult.No, Answer(box => box.Close()));
+            Assert.Equal(DialogResult.No, Answer(box => Find(box, "bt_no").PerformClick()));
+            Assert.Equal(DialogResult.Yes, Answer(box => Find(box, "bt_yes").PerformClick()));
+        }
     }
 }

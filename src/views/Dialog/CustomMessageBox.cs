@@ -16,6 +16,8 @@ namespace ZALNODOR.Dialog
             lb_message.Text = message;
             bt_yes.Text = yesText;
             bt_no.Text = noText;
+            // 閉じるボタンなど、Yesボタン以外で閉じたときはNoを返す
+            this.FormClosing += (s, e) => { if (this.DialogResult != DialogResult.Yes) this.DialogResult = DialogResult.No; };
         }
     }
 }
