@@ -12,8 +12,8 @@ namespace ZALNODOR.src
     namespace application.viewmodel
     {
         /// <summary>
-        /// View model for changing the administrator ID; the typed current ID must exist and the
-        /// new ID must be free.
+        /// View model for changing the administrator ID; the typed current ID must be the logged-in
+        /// admin's and the new ID must be free.
         /// </summary>
         internal class UpdateAdminDialogViewModel
         {
@@ -63,11 +63,14 @@ namespace ZALNODOR.src
                         return;
                     }
 
-                    // The in-memory admin is renamed before the update, so on a -1 or -2 result it
-                    // keeps the new name.
+                    // The in-memory admin is renamed before the update and gets its old name back on
+                    // a -1 or -2 result.
                     var a = ApplicationPersistant.Instance.CurrentAdmin;
+                    var oldId = a.UserName;
                     a.UserName = _newId;
                     var rets = await _adminRepository.UpdateAsync(a);
+                    if (rets != 0)
+                        a.UserName = oldId;
                     // UpdateAsync returns -1 on failure and -2 when the account is one that may
                     // not be updated.
                     if (rets == -1)
@@ -120,6 +123,12 @@ namespace ZALNODOR.src
                 if (admin == null)
                 {
                     Error.Value = "入力された管理者IDは登録されていません。";
+                    return false;
+                }
+
+                if (!admin.Equals(ApplicationPersistant.Instance.CurrentAdmin))
+                {
+                    Error.Value = "現在の管理者IDが正しくありません。";
                     return false;
                 }
 

@@ -59,11 +59,14 @@ namespace ZALNODOR.src
                 {
                     if (Validate())
                     {
-                        // The password is set on the in-memory admin before the update and is not
+                        // The password is set on the in-memory admin before the update and is
                         // restored when the update returns -1 or -2.
                         var a = ApplicationPersistant.Instance.CurrentAdmin;
+                        var oldPassword = a.Password;
                         a.Password = _newPassword;
                         var rets = await _adminRepository.UpdateAsync(a);
+                        if (rets != 0)
+                            a.Password = oldPassword;
                         if (rets== -1)
                         {
                             Error.OnNext("更新に失敗しました。");

@@ -285,13 +285,15 @@ namespace ZALNODOR.src.views
                 var rect = new Rectangle(Point.Empty, e.Item.Size);
                 // Fills the whole item bounds with the bar colour instead of drawing the default
                 // button background.
-                e.Graphics.FillRectangle(new SolidBrush(backColor), rect);
+                using (var brush = new SolidBrush(backColor))
+                    e.Graphics.FillRectangle(brush, rect);
             }
 
             protected override void OnRenderOverflowButtonBackground(ToolStripItemRenderEventArgs e)
             {
                 var rect = new Rectangle(Point.Empty, e.Item.Size);
-                e.Graphics.FillRectangle(new SolidBrush(Color.Gray), rect);
+                using (var brush = new SolidBrush(Color.Gray))
+                    e.Graphics.FillRectangle(brush, rect);
             }
 
             protected override void OnRenderToolStripBorder(ToolStripRenderEventArgs e)

@@ -30,7 +30,8 @@ namespace ZALNODOR.src.views
         public CallResultListViewModel ViewModel { get; private set; }
 
         //データに応じたDictionaryのマップを生成し、ヘッダ項目と列を紐づける
-        private static Dictionary<MeasureDataHeader, DataGridViewColumn> _headerDic = new Dictionary<MeasureDataHeader, DataGridViewColumn>
+        // Each grid builds its own column objects, since a column can belong to one grid only.
+        private Dictionary<MeasureDataHeader, DataGridViewColumn> _headerDic = new Dictionary<MeasureDataHeader, DataGridViewColumn>
         {
             {MeasureDataHeader.AlcoholReaction, ReadOnlyTextColumn("判定（アルコール反応）\n Test results(alcohol reaction)",180,true)},
             {MeasureDataHeader.BreathAlcoholConcentration, ReadOnlyTextColumn("呼気アルコール濃度\nBreath alcohol concentration",180, true)},
@@ -134,8 +135,8 @@ namespace ZALNODOR.src.views
         //列削除->再追加
         void ReloadColumns()
         {
-            // Columns come from the shared static dictionary, so the same column objects are
-            // reused. Clearing first keeps each of them from being added twice.
+            // Columns come from this grid's dictionary, so the same column objects are reused.
+            // Clearing first keeps each of them from being added twice.
             Columns.Clear();
 
             // Columns are added in the order of SelectedHeaders, so column index i always matches
@@ -208,7 +209,7 @@ namespace ZALNODOR.src.views
         }
 
         //値検証
-        async void OnValidatingCell(object sender, DataGridViewCellValidatingEventArgs e)
+        void OnValidatingCell(object sender, DataGridViewCellValidatingEventArgs e)
         {
             // The new-row placeholder and cells whose value has not changed are skipped. The
             // column index is mapped to a header through SelectedHeaders, in the same order
@@ -224,7 +225,12 @@ namespace ZALNODOR.src.views
                 return;
 
             //値変更に対して、値が変更された通知を出す
-            if (!await OnEditedCell(e.RowIndex, ViewModel.SelectedHeaders[e.ColumnIndex], Rows[e.RowIndex].Cells[e.ColumnIndex].EditedFormattedValue))
+            // The handler's answer is waited for here, pumping messages so its awaits can finish,
+            // because Cancel only counts while this event is still running.
+            var edited = OnEditedCell(e.RowIndex, ViewModel.SelectedHeaders[e.ColumnIndex], Rows[e.RowIndex].Cells[e.ColumnIndex].EditedFormattedValue);
+            while (!edited.IsCompleted)
+                Application.DoEvents();
+            if (!edited.Result)
                 e.Cancel = true;
         }
     }

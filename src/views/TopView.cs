@@ -614,6 +614,7 @@ namespace ZALNODOR.src.views
         {
             _disposables.ForEach(d=>d.Dispose());
             ViewModel?.Dispose();
+            base.OnFormClosed(e);
         }
 
         private async void bt_load_device_Click(object sender, EventArgs e)
@@ -667,9 +668,8 @@ namespace ZALNODOR.src.views
 
                     receiveString = receiveString.Replace("?", "");
                     // Leading "D0" prefixes are stripped one at a time until none is left, so
-                    // "D0D0abc" becomes "abc". The reply must still hold at least two characters
-                    // each time Substring runs.
-                    while (receiveString.Substring(0, 2) == "D0")
+                    // "D0D0abc" becomes "abc" and a bare "D0" becomes empty.
+                    while (receiveString.StartsWith("D0"))
                     {
                         // StringBuilder.Replace with start 0 and count 2 removes only the leading
                         // "D0". string.Replace would also strip every "D0" inside the record data.
@@ -955,7 +955,9 @@ namespace ZALNODOR.src.views
                         dialog.ShowDialog();
 
                     }
-                    MessageBox.Show(this, "送信が完了しました。");
+                    // Nothing was sent when no measurer was readied or the transfer was cancelled.
+                    if (count != 0 && !cancelSource.IsCancellationRequested)
+                        MessageBox.Show(this, "送信が完了しました。");
                 }
             }
             catch (Exception ee)
@@ -1226,6 +1228,8 @@ namespace ZALNODOR.src.views
             tabHeaderPos.LineAlignment = System.Drawing.StringAlignment.Center;
             e.Graphics.FillRectangle(bgColor, e.Bounds);
             e.Graphics.DrawString(tabHeader, e.Font, tabHeaderColor, e.Bounds, tabHeaderPos);
+            bgColor.Dispose();
+            tabHeaderPos.Dispose();
         }
 
         private void dateTimePicker2_ValueChanged(object sender, EventArgs e)
@@ -1245,22 +1249,22 @@ namespace ZALNODOR.src.views
 
         private void bt_load_from_csv_MouseEnter(object sender, EventArgs e)
         {
-            bt_sign_up.BackgroundImage = Properties.Resources.btn_big_off;
+            bt_load_from_csv.BackgroundImage = Properties.Resources.btn_big_off;
         }
 
         private void bt_load_from_csv_MouseLeave(object sender, EventArgs e)
         {
-            bt_sign_up.BackgroundImage = Properties.Resources.btn_big_on;
+            bt_load_from_csv.BackgroundImage = Properties.Resources.btn_big_on;
         }
 
         private void bt_export_to_csv_MouseEnter(object sender, EventArgs e)
         {
-            bt_sign_up.BackgroundImage = Properties.Resources.btn_big_off;
+            bt_export_measurer_to_csv.BackgroundImage = Properties.Resources.btn_big_off;
         }
 
         private void bt_export_to_csv_MouseLeave(object sender, EventArgs e)
         {
-            bt_sign_up.BackgroundImage = Properties.Resources.btn_big_on;
+            bt_export_measurer_to_csv.BackgroundImage = Properties.Resources.btn_big_on;
         }
 
 

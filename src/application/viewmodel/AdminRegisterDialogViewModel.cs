@@ -160,6 +160,7 @@ namespace ZALNODOR.src.application.viewmodel
                 catch (Exception e)
                 {
                     NornerenLog.Error(e.Message);
+                    Error.OnNext("登録に失敗しました。");
                 }
             });
             this.PressCancel.Subscribe(_ =>

@@ -119,7 +119,7 @@ namespace ZALNODOR.src.application.viewmodel
             try
             {
                 var selectedRow = Datas[index];
-                NornerenLog.Info($"select data : {selectedRow}");
+                NornerenLog.Info($"select data : {string.Join(",", selectedRow)}");
             }
             catch (System.ArgumentOutOfRangeException)
             {

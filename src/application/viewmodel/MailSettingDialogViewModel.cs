@@ -21,6 +21,7 @@ namespace ZALNODOR.src.application.viewmodel
                 if (_isCreate)
                 {
                     await _repository.createMailSetting(_model);
+                    _isCreate = false;
                 }
                 else
                 {

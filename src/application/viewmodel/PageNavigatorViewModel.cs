@@ -37,16 +37,16 @@ namespace ZALNODOR.src.application.viewmodel
             // 前へボタンが押された
             ToPrevPage.Subscribe(_ =>
             {
-                Paging();
                 CurrentPage.Value--;
+                Paging();
 
             });
 
             // 次へボタンが押された
             ToNextPage.Subscribe(_ =>
             {
-                Paging();
                 CurrentPage.Value++;
+                Paging();
             });
         }
 

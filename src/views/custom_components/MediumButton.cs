@@ -17,6 +17,8 @@ namespace ZALNODOR.src.views.custom_components
         {
             container.Add(this);
             this.InitializeComponent();
+            this.BackgroundImage = Resources.btn_on_medium;
+            this.FlatAppearance.BorderSize = 0;
         }
 
         protected override void Dispose(bool disposing)

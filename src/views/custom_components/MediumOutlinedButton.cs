@@ -19,6 +19,9 @@ namespace ZALNODOR.src.views.custom_components
         {
             container.Add(this);
             this.InitializeComponent();
+            this.BackgroundImage = Resources.btn_outlined_medium_on;
+            this.ForeColor = Color.FromArgb(255, 85, 149, 233);
+            this.FlatAppearance.BorderSize = 0;
         }
 
         protected override void Dispose(bool disposing)
