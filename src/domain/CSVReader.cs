@@ -47,7 +47,8 @@ namespace ZALNODOR.src.domain
 
                     var item = split[i].Split(',');
 
-                    for (var j = 0; j < item.Length; j++)
+                    // Fields past the header's last column, such as after a trailing comma, have no name
+                    for (var j = 0; j < item.Length && j < header.Length; j++)
                     {
                         if (header[j].Equals(Measurer.csvHeaders[0]))
                         {

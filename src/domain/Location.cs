@@ -1,7 +1,7 @@
 namespace ZALNODOR.src.domain
 {
     /// <summary>
-    /// A coordinate pair; the values are kept in longitude, latitude order.
+    /// A coordinate pair; the values are given and kept in latitude, longitude order.
     /// </summary>
     public struct Location
     {
@@ -15,7 +15,7 @@ namespace ZALNODOR.src.domain
         /// </summary>
         public double Latitude { get; private set; }
 
-        public Location(double lon, double lat)
+        public Location(double lat, double lon)
         {
             Longitude = lon;
             Latitude = lat;
@@ -26,8 +26,8 @@ namespace ZALNODOR.src.domain
         {
             get
             {
-                // The map query puts Longitude first, in the same order as SaveString.
-                return $"https://www.google.com/maps?q={Longitude},{Latitude}";
+                // The map query puts Latitude first, in the same order as SaveString.
+                return $"https://www.google.com/maps?q={Latitude},{Longitude}";
             }
         }
 
@@ -36,9 +36,9 @@ namespace ZALNODOR.src.domain
         {
             get
             {
-                // Saved as "lon,lat" with no fixed number format, so the decimal mark follows the
+                // Saved as "lat,lon" with no fixed number format, so the decimal mark follows the
                 // current culture.
-                return $"{Longitude},{Latitude}";
+                return $"{Latitude},{Longitude}";
             }
         }
     }

@@ -28,6 +28,7 @@ namespace ZALNODOR.src.domain
         private int _marginBottomPager = 50;
         // Mono の印刷ではクリップ付きの枠指定だと文字が描かれないため、NoClip で枠内に描く
         private StringFormat _cellFormat = new StringFormat(StringFormat.GenericDefault) { FormatFlags = StringFormatFlags.NoClip };
+        private PrintPageEventHandler _gridPrintPage;
         public PrintService()
         {
             _printDoc = new PrintDocument();
@@ -36,8 +37,8 @@ namespace ZALNODOR.src.domain
             _pagerFont = new Font("メイリオ", 7f);
         }
         /// <summary>
-        /// Prints a snapshot of the grid as one image; the handler is attached on every call, so a
-        /// second call on the same instance draws the image once per attached handler.
+        /// Prints a snapshot of the grid as one image; each call replaces the handler attached by
+        /// the call before, so the image is drawn once per page.
         /// </summary>
         public void Print(DataGridView grid, Bitmap bm)
         {
@@ -45,18 +46,19 @@ namespace ZALNODOR.src.domain
 
             printDlg.Document = _printDoc;
 
-            _printDoc.PrintPage += (sender, e) => {
+            _printDoc.PrintPage -= _gridPrintPage;
+            _gridPrintPage = (sender, e) => {
                 grid.DrawToBitmap(bm, new Rectangle(new Point(0, 0), new Size(grid.Width, grid.Height)));
                 e.Graphics.DrawImage(bm, 10, 10);
             };
+            _printDoc.PrintPage += _gridPrintPage;
 
             if (printDlg.ShowDialog() == DialogResult.OK)
             {
                 int angle = printDlg.PrinterSettings.LandscapeAngle;
                 NornerenLog.Info(string.Format("pring angle {0}", angle));
-                // A landscape angle of 90 is taken to mean landscape; any other angle prints
-                // portrait.
-                _printDoc.DefaultPageSettings.Landscape = angle == 90;
+                // The orientation the user picked in the dialog is used.
+                _printDoc.DefaultPageSettings.Landscape = printDlg.PrinterSettings.DefaultPageSettings.Landscape;
 
                 _printDoc.Print();
             }
@@ -102,6 +104,8 @@ namespace ZALNODOR.src.domain
                 _pageCount = 1;
             };
 
+            // Detached first, so a second print on the same instance runs OnPrint once per page.
+            _printDoc.PrintPage -= OnPrint;
             _printDoc.PrintPage += OnPrint;
 
             if (printDlg.ShowDialog() == DialogResult.OK)
@@ -119,6 +123,8 @@ namespace ZALNODOR.src.domain
 
             if (_printDoc.DefaultPageSettings.PaperSize.Kind == PaperKind.A4)
             {
+                _font.Dispose();
+                _pagerFont.Dispose();
                 _font = new Font("メイリオ", 6f);
                 _pagerFont = new Font("メイリオ", 6f);
             }
@@ -175,11 +181,9 @@ namespace ZALNODOR.src.domain
 
             // １ページの印刷可能な横列数.
             int maxRows = e.PageSettings.Bounds.Width - 20;
-            // 横列を何ページ印刷するか.
-            int TotalWidthPage = (int)Math.Ceiling(headerCellSize.Sum(c => c.Width) / maxRows);
             // Usable row height is the page height less the top margin, the title with its gap,
-            // and the pager with its bottom margin.
-            float printableHeight = e.PageSettings.Bounds.Height - 20 - (titleStrSize.Height + 10) - (pagerStrSize.Height + _marginBottomPager);
+            // the header row, and the pager with its bottom margin.
+            float printableHeight = e.PageSettings.Bounds.Height - 20 - (titleStrSize.Height + 10) - headerHeight - (pagerStrSize.Height + _marginBottomPager);
 
             #region 行を印刷可能なように縦分割する
             List<int> rowPages = new List<int>();
@@ -193,10 +197,16 @@ namespace ZALNODOR.src.domain
                 //roopの最後
                 if (i >= rowHeights.Count - 1)
                 {
-                    // Reached on the last row only; that row is added to the current page's count.
+                    // Reached on the last row only; that row is added to the current page's count,
+                    // or starts a page of its own when it does not fit.
                     if (count < 0)
                         break;
 
+                    if (count > 0 && height + rowHeights[i].Height > printableHeight)
+                    {
+                        rowPages.Add(count);
+                        count = 0;
+                    }
                     rowPages.Add(count + 1);
                     break;
                 }
@@ -211,7 +221,7 @@ namespace ZALNODOR.src.domain
 
                     //次のページの行数のカウント
                     count = 1;
-                    height = 0;
+                    height = rowHeights[i].Height;
                 }
                 else
                 {
@@ -219,18 +229,6 @@ namespace ZALNODOR.src.domain
                 }
             }
             #endregion
-
-            // Pages are ordered by column slice first: for example, 2 column slices and 3 row
-            // blocks give 6 pages, and page 3 is row block 1, column slice 0.
-            int maxPageCount = TotalWidthPage * rowPages.Count;
-
-            // Guards against a call past the last page.
-            if (maxPageCount < _pageCount)
-            {
-                e.HasMorePages = false;
-
-                return;
-            }
 
             // 横列の印刷可能な分割数.
             List<int> headerPages = new List<int>();
@@ -249,11 +247,24 @@ namespace ZALNODOR.src.domain
                 {
                     width += (int)headerCellSize[i].Width;
                     headerCount++;
-                    if (i == headerCellSize.Length - 1)
-                    {
-                        headerPages.Add(headerCount);
-                    }
                 }
+                // The last slice is added whether or not its last column started it.
+                if (i == headerCellSize.Length - 1)
+                {
+                    headerPages.Add(headerCount);
+                }
+            }
+
+            // Pages are ordered by column slice first: for example, 2 column slices and 3 row
+            // blocks give 6 pages, and page 3 is row block 1, column slice 0.
+            int maxPageCount = headerPages.Count * rowPages.Count;
+
+            // Guards against a call past the last page.
+            if (maxPageCount < _pageCount)
+            {
+                e.HasMorePages = false;
+
+                return;
             }
 
             // Which block of rows this page prints: each row block repeats once per column slice.
@@ -323,6 +334,7 @@ namespace ZALNODOR.src.domain
                 count3++;
                 y = y + (int)rowHeights[i].Height;
             }
+            p.Dispose();
 
             // ページャーの印刷位置.
             Rectangle pagerRc = new Rectangle(new Point(
@@ -347,6 +359,9 @@ namespace ZALNODOR.src.domain
         {
             _printDoc?.Dispose();
             _font?.Dispose();
+            _titleFont?.Dispose();
+            _pagerFont?.Dispose();
+            _cellFormat?.Dispose();
         }
     }
 }

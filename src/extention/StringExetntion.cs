@@ -24,15 +24,15 @@ namespace ZALNODOR.src.extention
         // 第2引数以降は、通常のメソッドのパラメータを記述できる。
         public static bool IsNumericAndAlphabet(this string value)
         {
-            return Regex.IsMatch(value, @"[a-zA-Z0-9-_@.]+");
+            return Regex.IsMatch(value, @"^[a-zA-Z0-9-_@.]+$");
         }
         public static bool IsNumeric(this string value)
         {
-            return Regex.IsMatch(value, @"[0-9]+");
+            return Regex.IsMatch(value, @"^[0-9]+$");
         }
         public static bool isAlphabet(this string value)
         {
-            return Regex.IsMatch(value, @"[a-zA-Z]+");
+            return Regex.IsMatch(value, @"^[a-zA-Z]+$");
         }
         public static bool IsAllHalfWidth(this string value)
         {
@@ -41,14 +41,15 @@ namespace ZALNODOR.src.extention
 
         public static string ToHalfWidth(this string fullWidth)
         {
-            var stringBuilder = new System.Text.StringBuilder(256);
+            // A full-width letter with a voiced mark becomes two half-width letters
+            var stringBuilder = new System.Text.StringBuilder(fullWidth.Length * 2 + 1);
             LCMapString(LOCALE_SYSTEM_DEFAULT, LCMAP_HALFWIDTH, fullWidth, -1, stringBuilder, stringBuilder.Capacity);
             return stringBuilder.ToString();
         }
 
         public static string ToFullWidth(this string halfWidth)
         {
-            var stringBuilder = new System.Text.StringBuilder(256);
+            var stringBuilder = new System.Text.StringBuilder(halfWidth.Length + 1);
             LCMapString(LOCALE_SYSTEM_DEFAULT, LCMAP_FULLWIDTH, halfWidth, -1, stringBuilder, stringBuilder.Capacity);
             return stringBuilder.ToString();
         }

@@ -74,6 +74,12 @@ namespace ZALNODOR.Tests
             Assert.Equal(new object[] { device.MeasureDate, "device1@example.com", 0.05f, 13, "43.068661,141.350755" },
                 new object[] { saved[2].MeasureDate, saved[2].SenderMailAddress, saved[2].AlcoholValue, saved[2].MeasureCount, saved[2].Location?.SaveString });
             Assert.All(saved, d => Assert.True(File.Exists(d.PicturePath), d.PicturePath));
+            // 詳細表示の位置は緯度、経度の順
+            var detail = new DetailViewModel();
+            string location = null;
+            detail.Location.Subscribe(v => location = v);
+            await detail.SetModel(saved[0]);
+            Assert.Equal("35.681236, 139.767125", location);
 
             Assert.Equal(0, await Receive(vm));
             Assert.Equal(3, await new SqliteMeasureRepository().GetCount(project.Id));

@@ -165,8 +165,12 @@ namespace ZALNODOR.Tests
             Assert.Equal((0, 2), (imported.resultCode, imported.errCount));
             Assert.Equal(new[] { "00000004" }, imported.measurers.Select(m => m.Id));
 
-            Write("5,伊藤,伊藤,,");
-            Assert.Equal(-1, (await vm.ImportMeasurer(csv)).resultCode);
+            // ローマ字名が英字だけでない、IDに使えない文字がある行があれば読み込まない
+            foreach (var row in new[] { "5,伊藤,伊藤,,", "5,伊藤,Ito2,,", "5!,伊藤,Ito,," })
+            {
+                Write(row);
+                Assert.Equal(-1, (await vm.ImportMeasurer(csv)).resultCode);
+            }
 
             vm.measurerSortCondition = new TopViewModel.MeasurerSortCondition { headerIndex = 3, order = SortOrder.Descending };
             var reported = new List<int>();

@@ -220,7 +220,8 @@ namespace ZALNODOR.src.domain.entity
             if (!file.Exists)
             {
                 
-                var bitmap = new Bitmap(Properties.Resources.alcohol_pc_data_tab_03);
+                using (var resource = Properties.Resources.alcohol_pc_data_tab_03)
+                using (var bitmap = new Bitmap(resource))
                 using (var stream = new MemoryStream())
                 {
                     bitmap.Save(stream, System.Drawing.Imaging.ImageFormat.Png);
@@ -482,13 +483,12 @@ namespace ZALNODOR.src.domain.entity
         }
 
         /// <summary>
-        /// This hash uses the exact time, so two readings that are equal within the 4-second window
-        /// can still have different hashes. Hash-based collections may therefore miss matches that
-        /// Equals finds.
+        /// The hash leaves out the time, so two readings that are equal within the 4-second window
+        /// always have the same hash.
         /// </summary>
         public override int GetHashCode()
         {
-            return this.MeasurerId.GetHashCode() + this.MeasureDate.GetHashCode();
+            return this.MeasurerId.GetHashCode();
         }
     }
 
