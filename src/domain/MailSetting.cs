@@ -45,7 +45,7 @@ namespace ZALNODOR.src.domain
 
                         var dns = System.Net.Dns.GetHostEntry(this._mailServer);
 
-                        await pop3.ConnectAsync(dns.HostName, _port, _useSsl, cancellation.Token);
+                        await pop3.ConnectAsync(_mailServer, _port, _useSsl, cancellation.Token);
                         onProgress?.Invoke(1);
                         await pop3.AuthenticateAsync(_account, _password, cancellation.Token);
                         onProgress?.Invoke(2);

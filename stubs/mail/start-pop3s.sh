@@ -5,6 +5,8 @@
 #   server: localhost  port: $ZALNODOR_POP3S_PORT (default 10995)
 #   account: checker  password: checkerpass
 # The port is printed and written to $ZALNODOR_POP3S_DIR/port (default /tmp/zalnodor-pop3s/port).
+# It also puts an alias, pop3.zalnodor.test, in /etc/hosts whose canonical name differs
+# (zalnodor-mail.test); the certificate names localhost and the alias, not the canonical name.
 set -e
 HERE=$(cd "$(dirname "$0")" && pwd)
 MAILS=${ZALNODOR_TEST_MAILS:-$HERE/../../tests/ZALNODOR.Tests/mail}
@@ -33,16 +35,19 @@ chmod 755 "$W"
 
 # local CA and a certificate for localhost; the CA goes into the system (and Mono) trust
 CA_SYS=/usr/local/share/ca-certificates/zalnodor-test-ca.crt
-if [ ! -f "$W/ca.crt" ] || ! cmp -s "$W/ca.crt" "$CA_SYS"; then
+ALIAS=pop3.zalnodor.test
+grep -q " $ALIAS" /etc/hosts || echo "127.0.0.1 zalnodor-mail.test $ALIAS" >> /etc/hosts
+if [ ! -f "$W/ca.crt" ] || ! cmp -s "$W/ca.crt" "$CA_SYS" || ! grep -q "$ALIAS" "$W/ext.cnf"; then
     openssl req -x509 -newkey rsa:2048 -nodes -days 3650 -subj "/CN=ZALNODOR test CA" \
         -keyout "$W/ca.key" -out "$W/ca.crt" 2>/dev/null
     openssl req -newkey rsa:2048 -nodes -subj "/CN=localhost" \
         -keyout "$W/server.key" -out "$W/server.csr" 2>/dev/null
-    printf 'subjectAltName=DNS:localhost,IP:127.0.0.1\nextendedKeyUsage=serverAuth\n' > "$W/ext.cnf"
+    printf 'subjectAltName=DNS:localhost,DNS:%s,IP:127.0.0.1\nextendedKeyUsage=serverAuth\n' "$ALIAS" > "$W/ext.cnf"
     openssl x509 -req -in "$W/server.csr" -CA "$W/ca.crt" -CAkey "$W/ca.key" -CAcreateserial \
         -days 3650 -extfile "$W/ext.cnf" -out "$W/server.crt" 2>/dev/null
     cp "$W/ca.crt" "$CA_SYS"
     update-ca-certificates >/dev/null 2>&1
+    cert-sync "$CA_SYS" >/dev/null 2>&1 || true
 fi
 
 # account and inbox (mbox), owned by mail:mail since dovecot refuses uid 0

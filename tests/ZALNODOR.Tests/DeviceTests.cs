@@ -97,6 +97,34 @@ namespace ZALNODOR.Tests
             Assert.Equal(new[] { "00000002", "00000001" }, vm.filteredDatas.Select(d => d.MeasurerId));
         }
 
+        /// <summary>
+        /// 終わりの印 DZ が2回の読み取りに分かれて届いても受信を終える
+        /// </summary>
+        [Fact]
+        public async Task ReceiveEndsWhenMarkerArrivesSplit()
+        {
+            const string port = "/dev/ttyUSB72";
+            var device = Path.GetTempFileName();
+            File.WriteAllText(device, "import os, time\nos.read(0, 1)\nos.write(1, b'D0\\r261201083000I00000001D000U0C0012F0003X0\\rD')\n"
+                + "time.sleep(0.5)\nos.write(1, b'Z\\r')\ntime.sleep(10)\n");
+            File.Delete(port);
+            var socat = Process.Start("socat", $"pty,raw,echo=0,link={port} EXEC:\"python3 {device}\"");
+            for (var i = 0; i < 50 && !File.Exists(port); i++) Thread.Sleep(100);
+            try
+            {
+                var com = new ComPort(port, "").Connect();
+                var cancel = new CancellationTokenSource(TimeSpan.FromSeconds(5));
+                var received = com.ReceiveUntil(AlcoholCheckerDevice.SIG_END_RECEIVE_MODE, cancel);
+                com.SendData(AlcoholCheckerDevice.SIG_TO_RECEIVE_MEASURE_MODE);
+                Assert.EndsWith("DZ\r", await received);
+                com.DisConnect();
+            }
+            finally
+            {
+                Process.Start("kill", socat.Id.ToString()).WaitForExit();
+            }
+        }
+
         [Fact]
         public async Task IdTransferReachesChecker()
         {

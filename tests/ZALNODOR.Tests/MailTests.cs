@@ -20,31 +20,38 @@ namespace ZALNODOR.Tests
         static int Port => int.Parse(Environment.GetEnvironmentVariable("ZALNODOR_POP3S_PORT")
             ?? File.ReadAllText(Path.Combine(Environment.GetEnvironmentVariable("ZALNODOR_POP3S_DIR") ?? "/tmp/zalnodor-pop3s", "port")).Trim());
 
+        /// <summary>stubs/mail/start-pop3s.sh が /etc/hosts に置く別名。正式名は別 (zalnodor-mail.test) で、証明書には別名だけがある</summary>
+        const string Alias = "pop3.zalnodor.test";
+
         [Fact]
         public async Task SettingIsSavedAndConnectionChecked()
         {
             var project = TestDb.OpenNewProject();
-            async Task<bool> Check(string password)
+            // MailSettingDialog と同じく、1つのビューモデルで保存と接続確認をやり直す
+            var vm = new MailSettingDialogViewModel(new SqliteMailSettingsRepository());
+            await vm.Initialize();
+            async Task<bool> Check(string server, string password)
             {
-                var vm = new MailSettingDialogViewModel(new SqliteMailSettingsRepository());
-                await vm.Initialize();
                 vm.MailAddress = "checker@localhost";
-                vm.MailServer = "localhost";
+                vm.MailServer = server;
                 vm.Port = Port.ToString();
                 vm.Account = "checker";
                 vm.Password = password;
                 var results = new List<bool>();
-                vm.completeCheckMailServer.Subscribe(results.Add);
-                vm.Error.Subscribe(e => results.Add(false));
-                await vm.ConnectAsync(new CancellationTokenSource(), null);
+                using (vm.completeCheckMailServer.Subscribe(results.Add))
+                using (vm.Error.Subscribe(e => results.Add(false)))
+                    await vm.ConnectAsync(new CancellationTokenSource(), null);
                 return Assert.Single(results);
             }
-            Assert.False(await Check("wrong"));
-            Assert.True(await Check("checkerpass"));
+            Assert.False(await Check("localhost", "wrong"));
+            Assert.True(await Check(Alias, "checkerpass"));
 
             var saved = await new SqliteMailSettingsRepository().getMailSettings(project.Id);
-            Assert.Equal(new object[] { "checker@localhost", Port, "localhost", "checker", "checkerpass" },
+            Assert.Equal(new object[] { "checker@localhost", Port, Alias, "checker", "checkerpass" },
                 new object[] { saved._mailAddress, saved._port, saved._mailServer, saved._account, saved._password });
+            // やり直しは作り直しでなく更新
+            using (var c = new AppDBConnection())
+                Assert.IsType<string>(await c.ExecuteScalar("select update_time from MailSettings"));
         }
 
         [Fact]
@@ -53,7 +60,7 @@ namespace ZALNODOR.Tests
             var project = TestDb.OpenNewProject();
             await new SqliteMailSettingsRepository().createMailSetting(new MailSetting
             {
-                _projectId = project.Id, _mailAddress = "checker@localhost", _port = Port, _mailServer = "localhost", _account = "checker", _password = "checkerpass"
+                _projectId = project.Id, _mailAddress = "checker@localhost", _port = Port, _mailServer = Alias, _account = "checker", _password = "checkerpass"
             });
             var device = MeasureData.FromString("250402180002I00000003D000U1C0012F0001X0");
             var pictures = Path.GetDirectoryName(Path.GetDirectoryName(device.PicturePath));
@@ -61,7 +68,7 @@ namespace ZALNODOR.Tests
             await new SqliteMeasureRepository().SaveAllAsync(project.Id, new List<MeasureData> { device }, false, null);
             var vm = TestDb.NewTopViewModel();
 
-            // 件名が AlcoholChecker のメール4通(うち1通は本文が測定データでない)
+            // 件名が AlcoholChecker のメール4通(うち1通は本文が測定データでない)。件名のないメールは飛ばす
             Assert.Equal(4, await Receive(vm));
 
             var saved = (await new SqliteMeasureRepository().GetAllAsync(project.Id)).OrderBy(d => d.MeasurerId).ToList();

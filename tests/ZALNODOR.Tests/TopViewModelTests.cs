@@ -224,6 +224,13 @@ namespace ZALNODOR.Tests
             var targets = vm.RemoveDuplicatedAndBeforeDeleteCondtionDate(received);
             var saved = Assert.Single(targets);
             Assert.Equal(("00000002", 0.15f, true), (saved.MeasurerId, saved.AlcoholValue, saved.IsNeedAlert));
+            // 別の接続がDBをロックしていて保存できなければ、呼び出し側に伝わる
+            using (var other = new System.Data.SQLite.SQLiteConnection("Data Source=" + TestDb.DbFile))
+            {
+                other.Open();
+                using (var lockDb = new System.Data.SQLite.SQLiteCommand("begin exclusive", other)) lockDb.ExecuteNonQuery();
+                await Assert.ThrowsAnyAsync<Exception>(() => vm.SaveAllMeasure(targets, true, null));
+            }
             Assert.Throws<src.exception.NoAlcoholCheckerDeviceFound>(() => vm.ClearBuffer());
         }
     }

@@ -50,8 +50,8 @@ namespace ZALNODOR.domain
             {
                 //DNSからIPアドレスを取得
                 var ipAddresses = System.Net.Dns.GetHostEntry(this._mailServer);
-                // Connects by the host name resolved through DNS rather than the configured text.
-                await _client.ConnectAsync(ipAddresses.HostName, this._port, this._useSsl, cancelSource.Token); //サーバーに接続
+                // Connects by the configured name, which the server's certificate is checked against.
+                await _client.ConnectAsync(this._mailServer, this._port, this._useSsl, cancelSource.Token); //サーバーに接続
 
                 onProgress?.Invoke(1);
 
@@ -116,7 +116,7 @@ namespace ZALNODOR.domain
 
                 var m = await _client.GetMessageAsync(i, cancelSource.Token);
                 //アルコールチェッカーのメールであるかの判別
-                if (m.Subject.Contains("AlcoholChecker"))
+                if (m.Subject?.Contains("AlcoholChecker") == true)
                 {
                     messages.Add(new MessageWithUID() { Uid = storedUids[i], message = m });
 

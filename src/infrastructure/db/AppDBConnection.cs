@@ -82,6 +82,8 @@ namespace ZALNODOR.src.infrastructure.db
             catch (Exception ex)
             {
                 tran.Rollback();
+                cmd.Dispose();
+                tran.Dispose();
                 throw ex;
             }
         }
@@ -144,7 +146,8 @@ namespace ZALNODOR.src.infrastructure.db
         public async Task<DbDataReader> ExecuteGetRowsAsync(string query, params SQLiteParameter[] parameters)
         {
             NornerenLog.Debug($"exec {query}");
-            var cmd = this._conn?.CreateCommand();
+            // The command is disposed on return; the reader it returned stays readable until it is closed.
+            using var cmd = this._conn?.CreateCommand();
             cmd.CommandText = query;
             if (parameters != null)
                 cmd.Parameters.AddRange(parameters);
@@ -168,7 +171,7 @@ namespace ZALNODOR.src.infrastructure.db
         public async Task<object> ExecuteScalar(string query, params SQLiteParameter[] parameters)
         {
             NornerenLog.Debug($"exec {query}");
-            var cmd = this._conn?.CreateCommand();
+            using var cmd = this._conn?.CreateCommand();
             cmd.CommandText = query;
             if (parameters != null)
                 cmd.Parameters.AddRange(parameters);

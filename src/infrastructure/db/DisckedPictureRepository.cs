@@ -84,7 +84,8 @@ namespace ZALNODOR.src.infrastructure.db
 
         public static Image GetDefaultAsync()
         {
-            Bitmap bmpPict = new Bitmap(Resources.alcohol_pc_data_tab_03);
+            using (var resource = Resources.alcohol_pc_data_tab_03)
+            using (Bitmap bmpPict = new Bitmap(resource))
             using (var stream = new MemoryStream())
             {
                 bmpPict.Save(stream, System.Drawing.Imaging.ImageFormat.Png);

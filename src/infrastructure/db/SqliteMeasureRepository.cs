@@ -208,9 +208,9 @@ namespace ZALNODOR.src.infrastructure.db
             }
             catch (Exception e)
             {
-                // Failures are only logged and not rethrown, so the caller cannot tell that
-                // nothing was saved.
+                // Failures are logged and rethrown, so the caller can tell that nothing was saved.
                 NornerenLog.Error("Save failed. cause => " + e.Message);
+                throw;
             }
         }
 

@@ -145,7 +145,8 @@ namespace ZALNODOR.src.infrastructure.db
                     $"`project-id` = '{projectId}' and " +
                     $"id = '{SqlText.Escape(id)}'";
 
-            var result = await connection.ExecuteGetRowsAsync(query);
+            // The reader is disposed on return, since the caller's connection stays open.
+            using var result = await connection.ExecuteGetRowsAsync(query);
 
             if (result.HasRows)
             {

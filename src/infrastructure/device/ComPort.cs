@@ -61,7 +61,8 @@ namespace ZALNODOR.src.infrastructure.device
                         var str = _port.ReadExisting();
                         NornerenLog.Info("Receive from port -> " + str);
                         _builder.Append(str);
-                        if (str.Contains(endSig)) return _builder.ToString();
+                        // The whole reply is searched, since the marker can arrive split across reads.
+                        if (_builder.ToString().Contains(endSig)) return _builder.ToString();
                         if (!_cancelFlg && str.Length > 2)
                         {
                             NornerenLog.Info("キャンセル処理にはいるよ.");

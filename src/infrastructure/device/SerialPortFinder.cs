@@ -24,7 +24,8 @@ namespace ZALNODOR.src.infrastructure.device
                 if (name != null)
                 {
                     var str = name.ToString();
-                    if (Regex.IsMatch(str, comPortName))
+                    // Matched with its brackets, so COM1 does not match "(COM10)".
+                    if (str.Contains("(" + comPortName + ")"))
                     {
                         return str;
                     }
