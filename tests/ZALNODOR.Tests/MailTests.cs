@@ -20,7 +20,7 @@ namespace ZALNODOR.Tests
         static int Port => int.Parse(Environment.GetEnvironmentVariable("ZALNODOR_POP3S_PORT")
             ?? File.ReadAllText(Path.Combine(Environment.GetEnvironmentVariable("ZALNODOR_POP3S_DIR") ?? "/tmp/zalnodor-pop3s", "port")).Trim());
 
-        /// <summary>stubs/mail/start-pop3s.sh が /etc/hosts に置く別名。正式名は別 (zalnodor-mail.test) で、証明書には別名だけがある</summary>
+        /// <summary>stubs/mail/start-pop3s.sh が /etc/hosts に置く別名。正式名は別 (zalnodor-mail.test) で、証明書は正式名を含まない</summary>
         const string Alias = "pop3.zalnodor.test";
 
         [Fact]

@@ -4,7 +4,6 @@ namespace ZALNODOR.src.infrastructure.device
     using System.IO.Ports;
     using System.Linq;
     using System.Management;
-    using System.Text.RegularExpressions;
 
     internal class SerialPortFinder
     {
