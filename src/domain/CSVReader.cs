@@ -41,7 +41,7 @@ namespace ZALNODOR.src.domain
                 {
                     var id = "";
                     var name = "";
-                    var romeName = "";
+                    var romaName = "";
                     var car = "";
                     var callerName = "";
 
@@ -60,7 +60,7 @@ namespace ZALNODOR.src.domain
                         }
                         else if (header[j].Equals(Measurer.csvHeaders[2]))
                         {
-                            romeName = item[j];
+                            romaName = item[j];
                         }
                         else if (header[j].Equals(Measurer.csvHeaders[3]))
                         {
@@ -76,7 +76,7 @@ namespace ZALNODOR.src.domain
                     {
                         var tmp = new Measurer(id, name)
                         {
-                            RomaName = romeName,
+                            RomaName = romaName,
                             CarNumber = car,
                             CallerName = callerName
                         };

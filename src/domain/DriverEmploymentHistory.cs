@@ -15,7 +15,7 @@ namespace ZALNODOR.src.domain
                 // = 最新の雇用開始日時を取得する
                 return this.Drivers
                     .GroupBy(d => d.Id)
-                    .Select(d => d.First(ddd => ddd.StartEmplaymentDateTime.Equals(d.Max(dd => dd.StartEmplaymentDateTime)))).ToList();
+                    .Select(d => d.First(ddd => ddd.StartEmploymentDateTime.Equals(d.Max(dd => dd.StartEmploymentDateTime)))).ToList();
             }
         }
         

@@ -22,7 +22,7 @@ namespace ZALNODOR.src.domain
         }
 
         //Googleマップ用のURLが欲しい時は、こちらを使ってください。
-        public string GoogleMapURl
+        public string GoogleMapUrl
         {
             get
             {

@@ -85,7 +85,7 @@ namespace ZALNODOR.src.domain
             return null;
         }
 
-        public static string ValidateOperaterName(string value)
+        public static string ValidateOperatorName(string value)
         {
             if (!string.IsNullOrEmpty(value) && value.Length > 30)
             {
@@ -120,10 +120,10 @@ namespace ZALNODOR.src.domain
             {
                 return carNumber;
             }
-            string operaterName = ValidateOperaterName(CallerName);
-            if (operaterName != null)
+            string operatorName = ValidateOperatorName(CallerName);
+            if (operatorName != null)
             {
-                return operaterName;
+                return operatorName;
             }
             return null;
         }

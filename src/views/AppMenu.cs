@@ -181,7 +181,7 @@ namespace ZALNODOR.src.views
             ExportCSV?.Invoke();
         }
 
-        private void OnClickPrint(object sende, System.EventArgs e)
+        private void OnClickPrint(object sender, System.EventArgs e)
         {
             OnPrint?.Invoke();
         }

@@ -50,7 +50,7 @@ namespace ZALNODOR.src.views
             {MeasureDataHeader.MeasurermentType2, MeasurermentTypeColumn2 },
             {MeasureDataHeader.MeasurementMethod, MeasurermentMethod },
             {MeasureDataHeader.DeviceMeasurementTimes, ReadOnlyTextColumn("測定回数\nMeasurement times", 100, true) },
-            {MeasureDataHeader.SicknessFatigueAndLackOfSleep, SickenessFatigueLackOfSleepColumn },
+            {MeasureDataHeader.SicknessFatigueAndLackOfSleep, SicknessFatigueLackOfSleepColumn },
             {MeasureDataHeader.DailyCheck, DailyCheckColumn },
             {MeasureDataHeader.Instructions, new DataGridViewTextBoxColumn { HeaderText = "指示事項\nInstructions", Width = 120, SortMode = DataGridViewColumnSortMode.NotSortable, MaxInputLength = 30 } },
             {MeasureDataHeader.OtherInfomation, new DataGridViewTextBoxColumn { HeaderText = "その他必要事項\nOther required information", Width = 180, SortMode = DataGridViewColumnSortMode.NotSortable, MaxInputLength = 30 } },
@@ -90,7 +90,7 @@ namespace ZALNODOR.src.views
         };
 
         //項目名指定用
-        private static DataGridViewComboBoxColumn SickenessFatigueLackOfSleepColumn => new DataGridViewComboBoxColumn
+        private static DataGridViewComboBoxColumn SicknessFatigueLackOfSleepColumn => new DataGridViewComboBoxColumn
         {
             HeaderText = "疫病疲労・睡眠不足\nSickness fatigue, lack of sleep",
             Width = 150,

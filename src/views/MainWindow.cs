@@ -24,7 +24,7 @@ namespace ZALNODOR.src.views
             _viewModel = new MainWindowViewModel();
             _loginViewModel = new LoginDialogViewModel();
             _viewModel.FirstLaunch = FirstLaunch;
-            _viewModel.LoginLaunce = LoginLaunch;
+            _viewModel.LoginLaunch = LoginLaunch;
             _viewModel.TopViewLaunch = TopViewLaunch;
         }
 

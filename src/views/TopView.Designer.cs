@@ -61,7 +61,7 @@ namespace ZALNODOR.src.views
             this.cb_search_judge = new System.Windows.Forms.CheckBox();
             this.tb_search_measurer = new System.Windows.Forms.TextBox();
             this.label1 = new System.Windows.Forms.Label();
-            this.cb_search_veichle_number = new System.Windows.Forms.CheckBox();
+            this.cb_search_vehicle_number = new System.Windows.Forms.CheckBox();
             this.cb_search_measurer = new System.Windows.Forms.CheckBox();
             this.cb_search_mail = new System.Windows.Forms.CheckBox();
             this.dp_search_start_date = new System.Windows.Forms.DateTimePicker();
@@ -73,7 +73,7 @@ namespace ZALNODOR.src.views
             this.Select = new System.Windows.Forms.DataGridViewCheckBoxColumn();
             this.ID = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.Measurer = new System.Windows.Forms.DataGridViewTextBoxColumn();
-            this.MeasurererRoma = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.MeasurerRoma = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.CarNumber = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.Caller = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.bt_send_to_device = new System.Windows.Forms.Button();
@@ -208,7 +208,7 @@ namespace ZALNODOR.src.views
             this.panel1.Controls.Add(this.cb_search_judge);
             this.panel1.Controls.Add(this.tb_search_measurer);
             this.panel1.Controls.Add(this.label1);
-            this.panel1.Controls.Add(this.cb_search_veichle_number);
+            this.panel1.Controls.Add(this.cb_search_vehicle_number);
             this.panel1.Controls.Add(this.cb_search_measurer);
             this.panel1.Controls.Add(this.cb_search_mail);
             this.panel1.Controls.Add(this.dp_search_start_date);
@@ -507,17 +507,17 @@ namespace ZALNODOR.src.views
             this.label1.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
 
             // 
-            // cb_search_veichle_number
+            // cb_search_vehicle_number
             // 
-            this.cb_search_veichle_number.AutoSize = true;
-            this.cb_search_veichle_number.Location = new System.Drawing.Point(587, 70);
-            this.cb_search_veichle_number.Margin = new System.Windows.Forms.Padding(2, 3, 2, 3);
-            this.cb_search_veichle_number.Name = "cb_search_veichle_number";
-            this.cb_search_veichle_number.Size = new System.Drawing.Size(75, 22);
-            this.cb_search_veichle_number.TabIndex = 25;
-            this.cb_search_veichle_number.Text = "車両番号";
-            this.cb_search_veichle_number.UseVisualStyleBackColor = true;
-            this.cb_search_veichle_number.CheckedChanged += new System.EventHandler(this.checkBox3_CheckedChanged);
+            this.cb_search_vehicle_number.AutoSize = true;
+            this.cb_search_vehicle_number.Location = new System.Drawing.Point(587, 70);
+            this.cb_search_vehicle_number.Margin = new System.Windows.Forms.Padding(2, 3, 2, 3);
+            this.cb_search_vehicle_number.Name = "cb_search_vehicle_number";
+            this.cb_search_vehicle_number.Size = new System.Drawing.Size(75, 22);
+            this.cb_search_vehicle_number.TabIndex = 25;
+            this.cb_search_vehicle_number.Text = "車両番号";
+            this.cb_search_vehicle_number.UseVisualStyleBackColor = true;
+            this.cb_search_vehicle_number.CheckedChanged += new System.EventHandler(this.checkBox3_CheckedChanged);
             // 
             // cb_search_measurer
             // 
@@ -629,7 +629,7 @@ namespace ZALNODOR.src.views
             this.Select,
             this.ID,
             this.Measurer,
-            this.MeasurererRoma,
+            this.MeasurerRoma,
             this.CarNumber,
             this.Caller});
             dataGridViewCellStyle4.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleLeft;
@@ -678,12 +678,12 @@ namespace ZALNODOR.src.views
             this.Measurer.Name = "Measurer";
             this.Measurer.Width = 250;
             // 
-            // MeasurererRoma
+            // MeasurerRoma
             // 
-            this.MeasurererRoma.HeaderText = "測定者（ローマ字）\nMeasurer Name (romaji)";
-            this.MeasurererRoma.MinimumWidth = 6;
-            this.MeasurererRoma.Name = "MeasurererRoma";
-            this.MeasurererRoma.Width = 250;
+            this.MeasurerRoma.HeaderText = "測定者（ローマ字）\nMeasurer Name (romaji)";
+            this.MeasurerRoma.MinimumWidth = 6;
+            this.MeasurerRoma.Name = "MeasurerRoma";
+            this.MeasurerRoma.Width = 250;
             // 
             // CarNumber
             // 
@@ -874,7 +874,7 @@ namespace ZALNODOR.src.views
         private TextBox tb_search_judge;
         private TextBox tb_search_car_number;
         private CheckBox cb_search_judge;
-        private CheckBox cb_search_veichle_number;
+        private CheckBox cb_search_vehicle_number;
         private CheckBox cb_search_measurer;
         private CheckBox cb_search_mail;
         private System.Windows.Forms.DateTimePicker dp_search_start_date;
@@ -892,7 +892,7 @@ namespace ZALNODOR.src.views
         private DataGridViewCheckBoxColumn Select;
         private DataGridViewTextBoxColumn ID;
         private DataGridViewTextBoxColumn MeasurerName;
-        private DataGridViewTextBoxColumn MeasurererRoma;
+        private DataGridViewTextBoxColumn MeasurerRoma;
         private DataGridViewTextBoxColumn CarNumber;
         private DataGridViewTextBoxColumn Caller;
         private TextBox tb_search_operator;

@@ -83,7 +83,7 @@ namespace ZALNODOR.src.views
                 new SqliteProjectRepository(),
                 new SqliteMailSettingsRepository(),
                 new SqliteMeasureRepository(),
-                new DisckedPictureRepository(),
+                new DiskPictureRepository(),
                 new ApplicationSettingRepositoryImpl(),
                 _callResultList.ViewModel
             );
@@ -571,7 +571,7 @@ namespace ZALNODOR.src.views
             cb_search_date.Checked = false;
             cb_search_mail.Checked = false;
             cb_search_measurer.Checked = false;
-            cb_search_veichle_number.Checked = false;
+            cb_search_vehicle_number.Checked = false;
             cb_search_operator.Checked = false;
             cb_search_judge.Checked = false;
             dp_search_start_date.Checked = false;
@@ -706,7 +706,7 @@ namespace ZALNODOR.src.views
 
                     // Only the targets returned here are saved with alerts and checked for
                     // IsNeedAlert.
-                    var saveTargets = ViewModel.RemoveDuplicatedAndBeforeDeleteCondtionDate(received);
+                    var saveTargets = ViewModel.RemoveDuplicatedAndBeforeDeleteConditionDate(received);
                     ProgressDialog saveProgress = new ProgressDialog(this);
                     saveProgress.Init("", "測定データを保存しています。", saveTargets.Count
                         , async (p, max)
@@ -1056,7 +1056,7 @@ namespace ZALNODOR.src.views
                             catch (Exception ce)
                             {
                                 MessageBox.Show(ce.Message, "受信エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                                mailer.Diconnect();
+                                mailer.Disconnect();
                                 mailer.Dispose();
                                 cancelSource.Cancel();
                                 connectProgressDialog.Cancel();
@@ -1085,14 +1085,14 @@ namespace ZALNODOR.src.views
                            try
                            {
                                messages = await mailer.ReceiveMailAndFilterByAlcoholChecker(i => p.Report(i), cancelSource);
-                               mailer.Diconnect();
+                               mailer.Disconnect();
                                mailer.Dispose();
 
                            }
                            catch (Exception e)
                            {
                                MessageBox.Show(e.Message, "受信エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                               mailer.Diconnect();
+                               mailer.Disconnect();
                                mailer.Dispose();
                                cancelSource.Cancel();
                                receiveDialog.Cancel();
@@ -1309,9 +1309,9 @@ namespace ZALNODOR.src.views
 
         private async void bt_delete_Click(object sender, EventArgs e)
         {
-            var confrim = new CustomMessageBox("削除", "選択したデータを削除しますか？", "OK", "キャンセル");
+            var confirm = new CustomMessageBox("削除", "選択したデータを削除しますか？", "OK", "キャンセル");
 
-            if (confrim.ShowDialog(this) == DialogResult.No)
+            if (confirm.ShowDialog(this) == DialogResult.No)
             {
                 return;
             }
@@ -1384,7 +1384,7 @@ namespace ZALNODOR.src.views
 
         private void textBox9_TextChanged(object sender, EventArgs e)
         {
-            ViewModel.SetSearchConditionCarNumber(cb_search_veichle_number.Checked ? tb_search_car_number.Text : null);
+            ViewModel.SetSearchConditionCarNumber(cb_search_vehicle_number.Checked ? tb_search_car_number.Text : null);
         }
 
         private void textBox10_TextChanged(object sender, EventArgs e)
@@ -1406,7 +1406,7 @@ namespace ZALNODOR.src.views
 
         private void checkBox3_CheckedChanged(object sender, EventArgs e)
         {
-            ViewModel.SetSearchConditionCarNumber(cb_search_veichle_number.Checked ? tb_search_car_number.Text : null);
+            ViewModel.SetSearchConditionCarNumber(cb_search_vehicle_number.Checked ? tb_search_car_number.Text : null);
         }
 
         private void checkBox4_CheckedChanged(object sender, EventArgs e)
@@ -1442,11 +1442,11 @@ namespace ZALNODOR.src.views
 
             // Checks run name, romaji, car number, operator. The first failure cancels validation,
             // which keeps the cell in edit mode, and no update is made.
-            var errorMassageName = ZALNODOR.src.domain.Measurer.ValidateName(name);
-            if (errorMassageName != null)
+            var errorMessageOfName = ZALNODOR.src.domain.Measurer.ValidateName(name);
+            if (errorMessageOfName != null)
             {
                 e.Cancel = true;
-                MessageBox.Show(errorMassageName,
+                MessageBox.Show(errorMessageOfName,
                 "入力エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
@@ -1466,10 +1466,10 @@ namespace ZALNODOR.src.views
                 "入力エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
-            var errorMessageOfOpertorName = ZALNODOR.src.domain.Measurer.ValidateOperaterName(operatorName);
-            if (errorMessageOfOpertorName != null){
+            var errorMessageOfOperatorName = ZALNODOR.src.domain.Measurer.ValidateOperatorName(operatorName);
+            if (errorMessageOfOperatorName != null){
                 e.Cancel = true;
-                MessageBox.Show(errorMessageOfOpertorName,
+                MessageBox.Show(errorMessageOfOperatorName,
                 "入力エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }

@@ -85,7 +85,7 @@ namespace ZALNODOR.Tests
                 vm.DisconnectDevice();
                 Assert.StartsWith("D0", received);
                 var result = vm.WaitForReceiveFromDevice(received.Substring(2).Split('\r'), _ => { });
-                var targets = vm.RemoveDuplicatedAndBeforeDeleteCondtionDate(result);
+                var targets = vm.RemoveDuplicatedAndBeforeDeleteConditionDate(result);
                 await vm.SaveAllMeasure(targets, true, _ => { });
                 await vm.RefreshMeasure(_ => { });
                 cancel.Cancel();

@@ -99,7 +99,7 @@ namespace ZALNODOR.Tests
             var mailer = await vm.FetchMailer();
             await mailer.ConnectAsync(cancel, null);
             var messages = await mailer.ReceiveMailAndFilterByAlcoholChecker(i => { }, cancel);
-            mailer.Diconnect();
+            mailer.Disconnect();
             mailer.Dispose();
             if (messages.Count == 0) return 0;
             await new SqliteReadMailsRepository().SaveReadMail(ApplicationPersistant.Instance.CurrentProject.Id, mailer._mailServer, messages.Select(m => m.Uid).ToArray(), i => { });

@@ -28,7 +28,7 @@ namespace ZALNODOR.Tests
             register.CheckAutoLogin.Execute(false);
             Assert.Equal("OK", await Press(register.PressOK, register.Error, register.Result));
 
-            Assert.Equal("LoginLaunce", await Launch());
+            Assert.Equal("LoginLaunch", await Launch());
         }
 
         [Fact]
@@ -74,7 +74,7 @@ namespace ZALNODOR.Tests
             var launched = "";
             var main = new MainWindowViewModel();
             main.FirstLaunch = () => launched = "FirstLaunch";
-            main.LoginLaunce = () => launched = "LoginLaunce";
+            main.LoginLaunch = () => launched = "LoginLaunch";
             await main.InitializeApplication();
             return launched;
         }

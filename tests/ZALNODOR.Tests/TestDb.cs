@@ -35,7 +35,7 @@ namespace ZALNODOR.Tests
 
         /// <summary>TopView と同じリポジトリで作るメイン画面のビューモデル</summary>
         public static TopViewModel NewTopViewModel() => new TopViewModel(new SqliteMeasurerRepository(), new SqliteProjectRepository(),
-            new SqliteMailSettingsRepository(), new SqliteMeasureRepository(), new DisckedPictureRepository(),
+            new SqliteMailSettingsRepository(), new SqliteMeasureRepository(), new DiskPictureRepository(),
             new ApplicationSettingRepositoryImpl(), null);
 
         /// <summary>新しいDBにプロジェクトを作って開く</summary>

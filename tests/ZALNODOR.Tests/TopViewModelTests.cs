@@ -221,7 +221,7 @@ namespace ZALNODOR.Tests
             Assert.Equal(Enumerable.Range(1, lines.Length - 1), reported);
             Assert.Equal((4, 1), (received.datas.Count, received.errCount));
 
-            var targets = vm.RemoveDuplicatedAndBeforeDeleteCondtionDate(received);
+            var targets = vm.RemoveDuplicatedAndBeforeDeleteConditionDate(received);
             var saved = Assert.Single(targets);
             Assert.Equal(("00000002", 0.15f, true), (saved.MeasurerId, saved.AlcoholValue, saved.IsNeedAlert));
             // 別の接続がDBをロックしていて保存できなければ、呼び出し側に伝わる

@@ -98,7 +98,7 @@ namespace ZALNODOR.domain
                     // On cancellation the client is disconnected and disposed, so this Mailer
                     // cannot be reused; an empty list is returned instead of the messages gathered
                     // so far.
-                    Diconnect();
+                    Disconnect();
                     Dispose();
                     return new List<MessageWithUID>();
                 }
@@ -127,7 +127,7 @@ namespace ZALNODOR.domain
         }
 
         //mailサーバーとの切断処理
-        public void Diconnect()
+        public void Disconnect()
         {
             if (this._client != null)
             {

@@ -67,7 +67,7 @@ namespace ZALNODOR.src.application.viewmodel
             if (valid != null) return valid;
             valid = Measurer.ValidateCarNumber(carNumber);
             if (valid != null) return valid;
-            valid = Measurer.ValidateOperaterName(callerName);
+            valid = Measurer.ValidateOperatorName(callerName);
             if (valid != null) return valid;
             return null;
         }

@@ -75,7 +75,7 @@ namespace ZALNODOR.src.application.viewmodel
             Location.OnNext(data == null || !data.Location.HasValue ? "" : $"{data.Location.Value.Latitude}, {data.Location.Value.Longitude}");
             // Pushed last because it awaits the picture load, so the text fields show the new test
             // first.
-            Picture.OnNext(data == null ? DisckedPictureRepository.GetDefaultAsync() : await data.LoadPicture());
+            Picture.OnNext(data == null ? DiskPictureRepository.GetDefault() : await data.LoadPicture());
         }
     }
 }

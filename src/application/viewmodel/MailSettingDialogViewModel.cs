@@ -90,9 +90,9 @@ namespace ZALNODOR.src.application.viewmodel
         {
             set
             {
-                if (int.TryParse(value, out int prt))
+                if (int.TryParse(value, out int port))
                 {
-                    _model._port = prt;
+                    _model._port = port;
                 }
             }
         }

@@ -14,8 +14,8 @@ namespace ZALNODOR.src.application.viewmodel
         private ApplicationSettingRepository _settingRepo;
         private AdminRepository _adminRepo;
 
-        public FirstLaunceDelegate FirstLaunch;
-        public LoginLaunchDelegate LoginLaunce;
+        public FirstLaunchDelegate FirstLaunch;
+        public LoginLaunchDelegate LoginLaunch;
         public TopViewLaunchDelegate TopViewLaunch;
 
         public MainWindowViewModel()
@@ -39,7 +39,7 @@ namespace ZALNODOR.src.application.viewmodel
             }
             else
             {
-                LoginLaunce?.Invoke();
+                LoginLaunch?.Invoke();
             }
         }
 
@@ -48,7 +48,7 @@ namespace ZALNODOR.src.application.viewmodel
             ApplicationPersistant.Instance.Dispose();
         }
 
-        public delegate void FirstLaunceDelegate();
+        public delegate void FirstLaunchDelegate();
         public delegate void LoginLaunchDelegate();
         public delegate void TopViewLaunchDelegate();
     }

@@ -25,7 +25,7 @@ namespace ZALNODOR.src.application.viewmodel
 
         /// <summary>
         /// ダイアログ結果を受け取る
-        /// 閉じるボタン以外で閉じられた時にBingingNavigator経由で利用する
+        /// 閉じるボタン以外で閉じられた時にBindingNavigator経由で利用する
         /// </summary>
         public readonly ReactiveProperty<DialogResult> Result = new ReactiveProperty<DialogResult>();
 

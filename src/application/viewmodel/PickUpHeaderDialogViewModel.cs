@@ -84,7 +84,7 @@ namespace ZALNODOR.src
             public readonly ReactiveCommand<bool> onChangeOtherInformation =
                 new ReactiveCommand<bool>();
 
-            public readonly ReactiveCommand<bool> onChangeTraficRoadCondition =
+            public readonly ReactiveCommand<bool> onChangeTrafficRoadCondition =
                 new ReactiveCommand<bool>();
 
             public readonly ReactiveCommand<bool> onChangeNotificationToDriver =
@@ -174,7 +174,7 @@ namespace ZALNODOR.src
                 onChangeInstruction
                     .Subscribe(v => _setting.EnableHeaderColumns[MeasureDataHeader.Instructions] = v);
 
-                onChangeTraficRoadCondition
+                onChangeTrafficRoadCondition
                     .Subscribe(v => _setting.EnableHeaderColumns[MeasureDataHeader.TrafficAndRoadConditions] = v);
 
                 onChangeNotificationToDriver

@@ -258,7 +258,7 @@ namespace ZALNODOR.src.application.viewmodel
                     break;
                 case MeasureDataHeader.VerifierName:
                 case MeasureDataHeader.OperationManagerName:
-                    error = Measurer.ValidateOperaterName(value);
+                    error = Measurer.ValidateOperatorName(value);
                     if (error == null) data.OperatorName = value;
                     break;
                 case MeasureDataHeader.MeasurermentType1:
@@ -329,7 +329,7 @@ namespace ZALNODOR.src.application.viewmodel
             {
                 try
                 {
-                    Process.Start(location.Value.GoogleMapURl);
+                    Process.Start(location.Value.GoogleMapUrl);
                 }
                 catch (Exception e)
                 {
@@ -557,7 +557,7 @@ namespace ZALNODOR.src.application.viewmodel
         /// <summary>
         /// 保存済み・重複・保持期間より前のデータを除く
         /// </summary>
-        public List<MeasureData> RemoveDuplicatedAndBeforeDeleteCondtionDate(AlcoholCheckerDevice.ReceiveResult received)
+        public List<MeasureData> RemoveDuplicatedAndBeforeDeleteConditionDate(AlcoholCheckerDevice.ReceiveResult received)
         {
             var limit = _settingRepository.GetDeleteConditionEarlierThanToDate();
             var list = new List<MeasureData>();

@@ -10,7 +10,7 @@ namespace ZALNODOR.src.domain.entity
         private readonly DriverKey key;
 
         public int Id { get { return key.Id; } }
-        public DateTime StartEmplaymentDateTime { get { return key.StartEmplayment; } }
+        public DateTime StartEmploymentDateTime { get { return key.StartEmployment; } }
 
         public string Name { get; }
 
@@ -22,9 +22,9 @@ namespace ZALNODOR.src.domain.entity
             return key.Equals(other.key);
         }
 
-        public Driver(int id, DateTime startEmplayment, string name)
+        public Driver(int id, DateTime startEmployment, string name)
         {
-            key = new DriverKey(id, startEmplayment);
+            key = new DriverKey(id, startEmployment);
             Name = name;
         }
     }

@@ -8,12 +8,12 @@ namespace ZALNODOR.src.domain.entity
     class DriverKey : IEquatable<DriverKey>
     {
         public int Id { get; }
-        public DateTime StartEmplayment { get; }
+        public DateTime StartEmployment { get; }
 
         public DriverKey(int id, DateTime startEmployment)
         {
             Id = id;
-            StartEmplayment = startEmployment;
+            StartEmployment = startEmployment;
         }
 
         /// <summary>

@@ -202,7 +202,7 @@ namespace ZALNODOR.src.domain.entity
 
             if (string.IsNullOrEmpty(this.PicturePath))
             {
-                var bytes = DisckedPictureRepository.GetDefaultAsync();
+                var bytes = DiskPictureRepository.GetDefault();
                 return (Image)converter.ConvertFrom(bytes);
             }
             // The measurer's folder is created here as a side effect of loading, even when no
@@ -387,7 +387,7 @@ namespace ZALNODOR.src.domain.entity
                     if (new FileInfo(fullPath).Exists is false) return "";
                     return fullPath;
                 case MeasureDataHeader.MeasurermentLocation:
-                    return this.Location?.GoogleMapURl ?? "";
+                    return this.Location?.GoogleMapUrl ?? "";
                 case MeasureDataHeader.VehicleNumber:
                     return this.VehicleNumber;
                 case MeasureDataHeader.VerifierName:

@@ -58,7 +58,7 @@ namespace ZALNODOR.src.views.Settings.Data
                 (MeasureDataHeader.DailyCheck, _viewModel.onChangeDailyCheck),
                 (MeasureDataHeader.Instructions, _viewModel.onChangeInstruction),
                 (MeasureDataHeader.OtherInfomation, _viewModel.onChangeOtherInformation),
-                (MeasureDataHeader.TrafficAndRoadConditions, _viewModel.onChangeTraficRoadCondition),
+                (MeasureDataHeader.TrafficAndRoadConditions, _viewModel.onChangeTrafficRoadCondition),
                 (MeasureDataHeader.NotificationToAlternateDriver, _viewModel.onChangeNotificationToDriver),
             };
 

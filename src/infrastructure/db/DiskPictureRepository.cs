@@ -12,7 +12,7 @@ using System.Threading.Tasks;
 
 namespace ZALNODOR.src.infrastructure.db
 {
-    public class DisckedPictureRepository : PictureRepository
+    public class DiskPictureRepository : PictureRepository
     {
         private static ImageConverter Converter = new ImageConverter();
 
@@ -24,16 +24,16 @@ namespace ZALNODOR.src.infrastructure.db
                 throw new ProjectNotOpenedException();
             }
 
-            DirectoryInfo direcotry = new DirectoryInfo(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "ZALNODOR", project.Id.ToString(), id.ToString()));
-            if (!direcotry.Exists)
+            DirectoryInfo directory = new DirectoryInfo(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "ZALNODOR", project.Id.ToString(), id.ToString()));
+            if (!directory.Exists)
             {
-                direcotry.Create();
+                directory.Create();
             }
             var target = date.ToString("yyyyMMddHHmmss") + ".jpeg";
-            FileInfo file = new FileInfo(Path.Combine(direcotry.FullName, target));
+            FileInfo file = new FileInfo(Path.Combine(directory.FullName, target));
             if (!file.Exists)
             {
-                var dummy = GetDefaultAsync();
+                var dummy = GetDefault();
                 return dummy;
             }
 
@@ -59,13 +59,13 @@ namespace ZALNODOR.src.infrastructure.db
                 throw new ArgumentNullException("data is null or empty.");
             }
 
-            DirectoryInfo direcotry = new DirectoryInfo(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "ZALNODOR", project.Id.ToString(), id.ToString()));
-            if (!direcotry.Exists)
+            DirectoryInfo directory = new DirectoryInfo(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "ZALNODOR", project.Id.ToString(), id.ToString()));
+            if (!directory.Exists)
             {
-                direcotry.Create();
+                directory.Create();
             }
             var target = date.ToString("yyyyMMddHHmmss") + ".jpeg";
-            FileInfo file = new FileInfo(Path.Combine(direcotry.FullName, target));
+            FileInfo file = new FileInfo(Path.Combine(directory.FullName, target));
             if (file.Exists)
             {
                 file.Delete();
@@ -82,7 +82,7 @@ namespace ZALNODOR.src.infrastructure.db
             NornerenLog.Info("create picture to " + file.FullName);
         }
 
-        public static Image GetDefaultAsync()
+        public static Image GetDefault()
         {
             using (var resource = Resources.alcohol_pc_data_tab_03)
             using (Bitmap bmpPict = new Bitmap(resource))

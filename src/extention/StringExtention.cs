@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 
 namespace ZALNODOR.src.extention
 {
-    static class StringExetntion
+    static class StringExtention
     {
         [DllImport("kernel32.dll", CharSet = CharSet.Unicode)]
         private static extern int LCMapString(
