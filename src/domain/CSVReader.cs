@@ -31,13 +31,13 @@ namespace ZALNODOR.src.domain
                 await _sr.ReadAsync(buf, 0, (int)_sr.BaseStream.Length);
 
                 var text = new string(buf);
-                var split = text.Replace("\0", "").Replace("\r\n", "\n").Split(new[] { '\n', '\r' });
+                var lines = text.Replace("\0", "").Replace("\r\n", "\n").Split(new[] { '\n', '\r' });
 
-                var header = split[0].Split(',');
+                var header = lines[0].Split(',');
 
                 var measurers = new List<Measurer>();
 
-                for (var i = 1; i < split.Length; i++)
+                for (var i = 1; i < lines.Length; i++)
                 {
                     var id = "";
                     var name = "";
@@ -45,43 +45,43 @@ namespace ZALNODOR.src.domain
                     var car = "";
                     var callerName = "";
 
-                    var item = split[i].Split(',');
+                    var fields = lines[i].Split(',');
 
                     // Fields past the header's last column, such as after a trailing comma, have no name
-                    for (var j = 0; j < item.Length && j < header.Length; j++)
+                    for (var j = 0; j < fields.Length && j < header.Length; j++)
                     {
                         if (header[j].Equals(Measurer.csvHeaders[0]))
                         {
-                            id = item[j];
+                            id = fields[j];
                         }
                         else if (header[j].Equals(Measurer.csvHeaders[1]))
                         {
-                            name = item[j];
+                            name = fields[j];
                         }
                         else if (header[j].Equals(Measurer.csvHeaders[2]))
                         {
-                            romaName = item[j];
+                            romaName = fields[j];
                         }
                         else if (header[j].Equals(Measurer.csvHeaders[3]))
                         {
-                            car = item[j];
+                            car = fields[j];
                         }
                         else if (header[j].Equals(Measurer.csvHeaders[4]))
                         {
-                            callerName = item[j];
+                            callerName = fields[j];
                         }
                     }
 
                     if (!string.IsNullOrEmpty(id) && !string.IsNullOrEmpty(name))
                     {
-                        var tmp = new Measurer(id, name)
+                        var measurer = new Measurer(id, name)
                         {
                             RomaName = romaName,
                             CarNumber = car,
                             CallerName = callerName
                         };
 
-                        measurers.Add(tmp);
+                        measurers.Add(measurer);
                     }
                 }
 

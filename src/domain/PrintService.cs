@@ -179,8 +179,8 @@ namespace ZALNODOR.src.domain
                 rowHeights.Add(size);
             }
 
-            // １ページの印刷可能な横列数.
-            int maxRows = e.PageSettings.Bounds.Width - 20;
+            // １ページの印刷可能な幅.
+            int printableWidth = e.PageSettings.Bounds.Width - 20;
             // Usable row height is the page height less the top margin, the title with its gap,
             // the header row, and the pager with its bottom margin.
             float printableHeight = e.PageSettings.Bounds.Height - 20 - (titleStrSize.Height + 10) - headerHeight - (pagerStrSize.Height + _marginBottomPager);
@@ -237,7 +237,7 @@ namespace ZALNODOR.src.domain
             for (int i = 0; i < headerCellSize.Length; i++)
             {
                 // A column that would pass the usable width starts a new column slice.
-                if (width + (int)headerCellSize[i].Width > maxRows)
+                if (width + (int)headerCellSize[i].Width > printableWidth)
                 {
                     width = (int)headerCellSize[i].Width;
                     headerPages.Add(headerCount);
@@ -269,7 +269,7 @@ namespace ZALNODOR.src.domain
 
             // Which block of rows this page prints: each row block repeats once per column slice.
             int rowPage = (_pageCount - 1) / headerPages.Count;
-            int count3 = 0;
+            int printedRowCount = 0;
 
             Pen p = new Pen(Brushes.Black);
 
@@ -285,15 +285,15 @@ namespace ZALNODOR.src.domain
             y = y + (int)Math.Floor(titleStrSize.Height + 10);
 
 
-            // Which column slice this page prints; index becomes its first column.
-            int rindex = (_pageCount - 1) % headerPages.Count;
+            // Which column slice this page prints, and the first column of that slice.
+            int headerPage = (_pageCount - 1) % headerPages.Count;
             // 横列の印刷すべき座標を計算.
-            int index = 0;
-            for (int i = 0; i < rindex; i++)
+            int firstColumn = 0;
+            for (int i = 0; i < headerPage; i++)
             {
-                index += headerPages[i];
+                firstColumn += headerPages[i];
             }
-            for (int i = index; i < index + headerPages[rindex]; i++)
+            for (int i = firstColumn; i < firstColumn + headerPages[headerPage]; i++)
             {
                 if ((int)headerCellSize[i].Height != 0)
                 {
@@ -306,22 +306,22 @@ namespace ZALNODOR.src.domain
 
             y = y + (int)headerCellSize[0].Height;
             // 列挙する行を宣言
-            int yMost = 0;
+            int firstRow = 0;
             // Skips the rows printed by the earlier row blocks.
             for (int i = 0; i < rowPage; i++)
             {
-                yMost += rowPages[i];
+                firstRow += rowPages[i];
             }
-            for (int i = yMost; i < _measureList.Length; i++)
+            for (int i = firstRow; i < _measureList.Length; i++)
             {
                 x = 10;
                 // 印刷するヘッダーの列行で印刷可能な行数を更新したら跳ぶ.
-                if (count3 >= rowPages[rowPage])
+                if (printedRowCount >= rowPages[rowPage])
                 {
                     break;
                 }
                 #region 行を印刷
-                for (int f = index; f < index + headerPages[rindex]; f++)
+                for (int f = firstColumn; f < firstColumn + headerPages[headerPage]; f++)
                 {
                     Rectangle rect = new Rectangle(new Point(x, y), new Size((int)headerCellSize[f].Width, (int)rowHeights[i].Height));
                     g.DrawRectangle(p, rect);
@@ -331,7 +331,7 @@ namespace ZALNODOR.src.domain
                 }
                 #endregion
                 // ページごとに印刷された行数を取得.
-                count3++;
+                printedRowCount++;
                 y = y + (int)rowHeights[i].Height;
             }
             p.Dispose();

@@ -105,10 +105,10 @@ namespace ZALNODOR.src.views
         private System.Windows.Forms.ToolStripMenuItem CreateSettingMenu()
         {
             var settingMenu = CreateMenuWithShortcut("設定", "S", null);
-            settingMenu.DropDownItems.Add(CreateMenuWithShortcut("測定者データ新規登録", null, OnClickRegisterMeasureData));
-            settingMenu.DropDownItems.Add(CreateMenuWithShortcut("CAX-AD300へ測定者IDを転送", null, OnClickSendMeasureIdToDevice));
-            settingMenu.DropDownItems.Add(CreateMenuWithShortcut("測定者データ　CSV読み込み", null, OnClickImportMeasureFromCSV));
-            settingMenu.DropDownItems.Add(CreateMenuWithShortcut("測定者データ　CSV出力", null, OnClickExportMeasureToCSV));
+            settingMenu.DropDownItems.Add(CreateMenuWithShortcut("測定者データ新規登録", null, OnClickCreateMeasurer));
+            settingMenu.DropDownItems.Add(CreateMenuWithShortcut("CAX-AD300へ測定者IDを転送", null, OnClickSendMeasurerIdToDevice));
+            settingMenu.DropDownItems.Add(CreateMenuWithShortcut("測定者データ　CSV読み込み", null, OnClickImportMeasurerFromCSV));
+            settingMenu.DropDownItems.Add(CreateMenuWithShortcut("測定者データ　CSV出力", null, OnClickExportMeasurerToCSV));
             settingMenu.DropDownItems.Add(CreateMenuWithShortcut("管理者ID変更", null, OnClickModifyAdminID));
             settingMenu.DropDownItems.Add(CreateMenuWithShortcut("パスワード変更", null, OnClickModifyPassword));
             settingMenu.DropDownItems.Add(CreateMenuWithShortcut("測定データ保持期間", null, OnClickDeleteRetationSetting));
@@ -196,22 +196,22 @@ namespace ZALNODOR.src.views
             OnSelectCallResultHeaders?.Invoke();
         }
 
-        private void OnClickRegisterMeasureData(object sender, System.EventArgs e)
+        private void OnClickCreateMeasurer(object sender, System.EventArgs e)
         {
             OnCreateMeasurer?.Invoke();
         }
 
-        private void OnClickSendMeasureIdToDevice(object sender, System.EventArgs e)
+        private void OnClickSendMeasurerIdToDevice(object sender, System.EventArgs e)
         {
             OnSendDevice?.Invoke();
         }
 
-        private void OnClickImportMeasureFromCSV(object sender, System.EventArgs e)
+        private void OnClickImportMeasurerFromCSV(object sender, System.EventArgs e)
         {
             OnImportMeasurer?.Invoke();
         }
 
-        private void OnClickExportMeasureToCSV(object sender, System.EventArgs e)
+        private void OnClickExportMeasurerToCSV(object sender, System.EventArgs e)
         {
             OnExportMeasurer?.Invoke();
         }

@@ -46,9 +46,9 @@ namespace ZALNODOR.src.views
             {MeasureDataHeader.VehicleNumber, new DataGridViewTextBoxColumn { HeaderText = "車両番号\nVehicle number", Width = 120, SortMode = DataGridViewColumnSortMode.Automatic } },
             {MeasureDataHeader.VerifierName, new DataGridViewTextBoxColumn { HeaderText = "点呼執行者\nVerifier", Width = 120, SortMode = DataGridViewColumnSortMode.Automatic } },
             {MeasureDataHeader.OperationManagerName, new DataGridViewTextBoxColumn { HeaderText = "運行管理者\nOperation manager", Width = 120, SortMode = DataGridViewColumnSortMode.Automatic } },
-            {MeasureDataHeader.MeasurermentType1, MeasurermentTypeColumn },
-            {MeasureDataHeader.MeasurermentType2, MeasurermentTypeColumn2 },
-            {MeasureDataHeader.MeasurementMethod, MeasurermentMethod },
+            {MeasureDataHeader.MeasurermentType1, MeasurementType1Column },
+            {MeasureDataHeader.MeasurermentType2, MeasurementType2Column },
+            {MeasureDataHeader.MeasurementMethod, MeasurementMethodColumn },
             {MeasureDataHeader.DeviceMeasurementTimes, ReadOnlyTextColumn("測定回数\nMeasurement times", 100, true) },
             {MeasureDataHeader.SicknessFatigueAndLackOfSleep, SicknessFatigueLackOfSleepColumn },
             {MeasureDataHeader.DailyCheck, DailyCheckColumn },
@@ -63,7 +63,7 @@ namespace ZALNODOR.src.views
             new DataGridViewTextBoxColumn { HeaderText = text, Width = width, SortMode = sortable ? DataGridViewColumnSortMode.Automatic : DataGridViewColumnSortMode.NotSortable, ReadOnly = true };
 
         //項目名指定用
-        private static DataGridViewComboBoxColumn MeasurermentTypeColumn => new DataGridViewComboBoxColumn
+        private static DataGridViewComboBoxColumn MeasurementType1Column => new DataGridViewComboBoxColumn
         {
             HeaderText = "測定種類①\nMeasurement type",
             Width = 180,
@@ -72,7 +72,7 @@ namespace ZALNODOR.src.views
         };
 
         //項目名指定用
-        private static DataGridViewComboBoxColumn MeasurermentTypeColumn2 => new DataGridViewComboBoxColumn
+        private static DataGridViewComboBoxColumn MeasurementType2Column => new DataGridViewComboBoxColumn
         {
             HeaderText = "測定種類②\nMeasurement type",
             Width = 180,
@@ -81,7 +81,7 @@ namespace ZALNODOR.src.views
         };
 
         //項目名指定用
-        private static DataGridViewComboBoxColumn MeasurermentMethod => new DataGridViewComboBoxColumn
+        private static DataGridViewComboBoxColumn MeasurementMethodColumn => new DataGridViewComboBoxColumn
         {
             HeaderText = "測定方法\nMeasurement method",
             Width = 180,

@@ -17,7 +17,7 @@ namespace ZALNODOR.src.views
             InitializeComponent();
 
             Bind(ViewModel.Judge, lb_judge);
-            Bind(ViewModel.Alcoholic, lb_alcohol);
+            Bind(ViewModel.AlcoholValue, lb_alcohol);
             Bind(ViewModel.MeasureDate, lb_date);
             Bind(ViewModel.MeasureTime, lb_time);
             Bind(ViewModel.CarNumber, lb_car_number);

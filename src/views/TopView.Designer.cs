@@ -229,7 +229,7 @@ namespace ZALNODOR.src.views
             this.tb_search_operator.TabIndex = 29;
             this.tb_search_operator.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
             this.tb_search_operator.WordWrap = false;
-            this.tb_search_operator.TextChanged += new System.EventHandler(this.tb_operator_TextChanged);
+            this.tb_search_operator.TextChanged += new System.EventHandler(this.tb_search_operator_TextChanged);
             // 
             // cb_search_operator
             // 
@@ -241,7 +241,7 @@ namespace ZALNODOR.src.views
             this.cb_search_operator.TabIndex = 30;
             this.cb_search_operator.Text = "点呼執行者";
             this.cb_search_operator.UseVisualStyleBackColor = true;
-            this.cb_search_operator.CheckedChanged += new System.EventHandler(this.cb_operator_CheckedChanged);
+            this.cb_search_operator.CheckedChanged += new System.EventHandler(this.cb_search_operator_CheckedChanged);
             // 
             // cb_search_date
             // 
@@ -253,7 +253,7 @@ namespace ZALNODOR.src.views
             this.cb_search_date.TabIndex = 28;
             this.cb_search_date.Text = "検索期間";
             this.cb_search_date.UseVisualStyleBackColor = true;
-            this.cb_search_date.CheckedChanged += new System.EventHandler(this.checkBox5_CheckedChanged);
+            this.cb_search_date.CheckedChanged += new System.EventHandler(this.cb_search_date_CheckedChanged);
             // 
             // pl_usable
             // 
@@ -393,7 +393,7 @@ namespace ZALNODOR.src.views
             this.dp_search_end_date.Name = "dp_search_end_date";
             this.dp_search_end_date.Size = new System.Drawing.Size(141, 25);
             this.dp_search_end_date.TabIndex = 27;
-            this.dp_search_end_date.ValueChanged += new System.EventHandler(this.dateTimePicker2_ValueChanged_1);
+            this.dp_search_end_date.ValueChanged += new System.EventHandler(this.dp_search_end_date_ValueChanged);
             // 
             // bt_clear
             // 
@@ -456,7 +456,7 @@ namespace ZALNODOR.src.views
             this.tb_search_judge.TabIndex = 22;
             this.tb_search_judge.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
             this.tb_search_judge.WordWrap = false;
-            this.tb_search_judge.TextChanged += new System.EventHandler(this.textBox10_TextChanged);
+            this.tb_search_judge.TextChanged += new System.EventHandler(this.tb_search_judge_TextChanged);
             // 
             // tb_search_car_number
             // 
@@ -467,7 +467,7 @@ namespace ZALNODOR.src.views
             this.tb_search_car_number.TabIndex = 21;
             this.tb_search_car_number.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
             this.tb_search_car_number.WordWrap = false;
-            this.tb_search_car_number.TextChanged += new System.EventHandler(this.textBox9_TextChanged);
+            this.tb_search_car_number.TextChanged += new System.EventHandler(this.tb_search_car_number_TextChanged);
             // 
             // cb_search_judge
             // 
@@ -479,7 +479,7 @@ namespace ZALNODOR.src.views
             this.cb_search_judge.TabIndex = 26;
             this.cb_search_judge.Text = "判定";
             this.cb_search_judge.UseVisualStyleBackColor = true;
-            this.cb_search_judge.CheckedChanged += new System.EventHandler(this.checkBox4_CheckedChanged);
+            this.cb_search_judge.CheckedChanged += new System.EventHandler(this.cb_search_judge_CheckedChanged);
             // 
             // tb_search_measurer
             // 
@@ -490,7 +490,7 @@ namespace ZALNODOR.src.views
             this.tb_search_measurer.TabIndex = 20;
             this.tb_search_measurer.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
             this.tb_search_measurer.WordWrap = false;
-            this.tb_search_measurer.TextChanged += new System.EventHandler(this.textBox8_TextChanged);
+            this.tb_search_measurer.TextChanged += new System.EventHandler(this.tb_search_measurer_TextChanged);
             // 
             // label1
             // 
@@ -517,7 +517,7 @@ namespace ZALNODOR.src.views
             this.cb_search_vehicle_number.TabIndex = 25;
             this.cb_search_vehicle_number.Text = "車両番号";
             this.cb_search_vehicle_number.UseVisualStyleBackColor = true;
-            this.cb_search_vehicle_number.CheckedChanged += new System.EventHandler(this.checkBox3_CheckedChanged);
+            this.cb_search_vehicle_number.CheckedChanged += new System.EventHandler(this.cb_search_vehicle_number_CheckedChanged);
             // 
             // cb_search_measurer
             // 
@@ -529,7 +529,7 @@ namespace ZALNODOR.src.views
             this.cb_search_measurer.TabIndex = 24;
             this.cb_search_measurer.Text = "測定者";
             this.cb_search_measurer.UseVisualStyleBackColor = true;
-            this.cb_search_measurer.CheckedChanged += new System.EventHandler(this.checkBox2_CheckedChanged);
+            this.cb_search_measurer.CheckedChanged += new System.EventHandler(this.cb_search_measurer_CheckedChanged);
             // 
             // cb_search_mail
             // 
@@ -541,7 +541,7 @@ namespace ZALNODOR.src.views
             this.cb_search_mail.TabIndex = 23;
             this.cb_search_mail.Text = "発信元メールアドレス";
             this.cb_search_mail.UseVisualStyleBackColor = true;
-            this.cb_search_mail.CheckedChanged += new System.EventHandler(this.checkBox1_CheckedChanged);
+            this.cb_search_mail.CheckedChanged += new System.EventHandler(this.cb_search_mail_CheckedChanged);
             // 
             // dp_search_start_date
             // 
@@ -550,7 +550,7 @@ namespace ZALNODOR.src.views
             this.dp_search_start_date.Name = "dp_search_start_date";
             this.dp_search_start_date.Size = new System.Drawing.Size(141, 25);
             this.dp_search_start_date.TabIndex = 10;
-            this.dp_search_start_date.ValueChanged += new System.EventHandler(this.dateTimePicker1_ValueChanged);
+            this.dp_search_start_date.ValueChanged += new System.EventHandler(this.dp_search_start_date_ValueChanged);
             // 
             // tb_search_mail
             // 
@@ -561,7 +561,7 @@ namespace ZALNODOR.src.views
             this.tb_search_mail.TabIndex = 19;
             this.tb_search_mail.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
             this.tb_search_mail.WordWrap = false;
-            this.tb_search_mail.TextChanged += new System.EventHandler(this.textBox7_TextChanged);
+            this.tb_search_mail.TextChanged += new System.EventHandler(this.tb_search_mail_TextChanged);
             // 
             // appMenu
             // 

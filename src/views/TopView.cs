@@ -153,7 +153,7 @@ namespace ZALNODOR.src.views
             // The check box already starts unchecked, so setting Checked to false raises no
             // CheckedChanged. The handler is called directly to push the picker state and the
             // disabled date condition into the view model.
-            this.checkBox5_CheckedChanged(this, null);
+            this.cb_search_date_CheckedChanged(this, null);
 
             ViewModel.DeSelectData();
         }
@@ -309,7 +309,7 @@ namespace ZALNODOR.src.views
             appMenu.OnCreateMeasurer = () =>
             {
                 SelectSettingTab();
-                new AddMeasureDialog().ShowDialog(this);
+                new AddMeasurerDialog().ShowDialog(this);
             };
 
             appMenu.OnExit = () =>
@@ -851,7 +851,7 @@ namespace ZALNODOR.src.views
         //新規登録
         private void bt_sign_up_Click(object sender, EventArgs e)
         {
-            new AddMeasureDialog().ShowDialog(this);
+            new AddMeasurerDialog().ShowDialog(this);
         }
         private async void bt_send_to_device_Click(object sender, EventArgs e)
         {
@@ -1350,10 +1350,10 @@ namespace ZALNODOR.src.views
 
         }
 
-        private void dateTimePicker1_ValueChanged(object sender, EventArgs e)
+        private void dp_search_start_date_ValueChanged(object sender, EventArgs e)
         {
             // Dates reach the view model here only while the date filter is on.
-            // checkBox5_CheckedChanged sends both dates when the filter is switched.
+            // cb_search_date_CheckedChanged sends both dates when the filter is switched.
             if (cb_search_date.Checked)
             {
                 NornerenLog.Info("検索日をセット");
@@ -1361,7 +1361,7 @@ namespace ZALNODOR.src.views
             }
         }
 
-        private void dateTimePicker2_ValueChanged_1(object sender, EventArgs e)
+        private void dp_search_end_date_ValueChanged(object sender, EventArgs e)
         {
             if (cb_search_date.Checked)
             {
@@ -1370,46 +1370,46 @@ namespace ZALNODOR.src.views
             }
         }
 
-        private void textBox7_TextChanged(object sender, EventArgs e)
+        private void tb_search_mail_TextChanged(object sender, EventArgs e)
         {
             // The text and check-box handlers push the same expression, so either change updates
             // the condition; null means the filter is off.
             ViewModel.SetSearchConditionSenderMailAddress(cb_search_mail.Checked ? tb_search_mail.Text : null);
         }
 
-        private void textBox8_TextChanged(object sender, EventArgs e)
+        private void tb_search_measurer_TextChanged(object sender, EventArgs e)
         {
             ViewModel.SetSearchConditionMeasurerName(cb_search_measurer.Checked ? tb_search_measurer.Text : null);
         }
 
-        private void textBox9_TextChanged(object sender, EventArgs e)
+        private void tb_search_car_number_TextChanged(object sender, EventArgs e)
         {
             ViewModel.SetSearchConditionCarNumber(cb_search_vehicle_number.Checked ? tb_search_car_number.Text : null);
         }
 
-        private void textBox10_TextChanged(object sender, EventArgs e)
+        private void tb_search_judge_TextChanged(object sender, EventArgs e)
         {
             // Only the exact text "NG" filters for true. Any other text, including "ng" or blank,
             // filters for false, and an unchecked box passes null, turning the condition off.
             ViewModel.SetSearchConditionJudge(cb_search_judge.Checked ? tb_search_judge.Text == "NG" : (bool?)null);
         }
         
-        private void checkBox1_CheckedChanged(object sender, EventArgs e)
+        private void cb_search_mail_CheckedChanged(object sender, EventArgs e)
         {
             ViewModel.SetSearchConditionSenderMailAddress(cb_search_mail.Checked ? tb_search_mail.Text : null);
         }
 
-        private void checkBox2_CheckedChanged(object sender, EventArgs e)
+        private void cb_search_measurer_CheckedChanged(object sender, EventArgs e)
         {
             ViewModel.SetSearchConditionMeasurerName(cb_search_measurer.Checked ? tb_search_measurer.Text : null);
         }
 
-        private void checkBox3_CheckedChanged(object sender, EventArgs e)
+        private void cb_search_vehicle_number_CheckedChanged(object sender, EventArgs e)
         {
             ViewModel.SetSearchConditionCarNumber(cb_search_vehicle_number.Checked ? tb_search_car_number.Text : null);
         }
 
-        private void checkBox4_CheckedChanged(object sender, EventArgs e)
+        private void cb_search_judge_CheckedChanged(object sender, EventArgs e)
         {
             ViewModel.SetSearchConditionJudge(cb_search_judge.Checked ? tb_search_judge.Text == "NG" : (bool?)null);
         }
@@ -1484,7 +1484,7 @@ namespace ZALNODOR.src.views
 
         
 
-        private void checkBox5_CheckedChanged(object sender, EventArgs e)
+        private void cb_search_date_CheckedChanged(object sender, EventArgs e)
         {
 
           dp_search_start_date.Enabled = cb_search_date.Checked;
@@ -1502,12 +1502,12 @@ namespace ZALNODOR.src.views
             if (dialog != null) dialog.ShowDialog();
         }
 
-        private void tb_operator_TextChanged(object sender, EventArgs e)
+        private void tb_search_operator_TextChanged(object sender, EventArgs e)
         {
             ViewModel.SetSearchConditionOperatorName(cb_search_operator.Checked ? tb_search_operator.Text : null);
         }
 
-        private void cb_operator_CheckedChanged(object sender, EventArgs e)
+        private void cb_search_operator_CheckedChanged(object sender, EventArgs e)
         {
             ViewModel.SetSearchConditionOperatorName(cb_search_operator.Checked ? tb_search_operator.Text : null);
         }
@@ -1520,8 +1520,8 @@ namespace ZALNODOR.src.views
         private void TopView_FormClosing(object sender, FormClosingEventArgs e)
         {
             // Exit returns Cancel when the user declines, and that keeps the form open.
-            var isExit = Exit();
-            if(isExit == DialogResult.Cancel)
+            var result = Exit();
+            if(result == DialogResult.Cancel)
             {
                 e.Cancel = true;
             }

@@ -63,10 +63,10 @@ namespace ZALNODOR.Tests
         }
 
         [Fact]
-        public void AddMeasureDialogRefusesInvalidIdAndSavesValidOne()
+        public void AddMeasurerDialogRefusesInvalidIdAndSavesValidOne()
         {
             var project = TestDb.OpenNewProject();
-            var (_, boxes) = Run(() => new AddMeasureDialog(), d =>
+            var (_, boxes) = Run(() => new AddMeasurerDialog(), d =>
             {
                 d.Controls.Find("tb_id", true)[0].Text = "12a";
                 d.Controls.Find("tb_name", true)[0].Text = "山田太郎";

@@ -129,17 +129,17 @@ namespace ZALNODOR.src.application.viewmodel
 
                 try
                 {
-                    var instance = await this._adminRepository.CreateAsync(this._id, this._password);
+                    var admin = await this._adminRepository.CreateAsync(this._id, this._password);
 
-                    if (instance != null)
+                    if (admin != null)
                     {
                         // Result is set to OK before login and before the auto-login setting is
                         // saved.
                         this.Result.Value = DialogResult.OK;
-                        instance.Login();
+                        admin.Login();
                         if (this._autoLogin)
                         {
-                            this._settingRepository.SaveAutoLoginAccount(instance);
+                            this._settingRepository.SaveAutoLoginAccount(admin);
                         }
                         else
                         {

@@ -34,31 +34,31 @@ namespace ZALNODOR.src.application.viewmodel
         /// <returns></returns>
         public async Task<MeasureDataHeader[]> AllHeaders()
         {
-            var need = await _repository.GetAsync(ApplicationPersistant.Instance.CurrentProject.Id);
-            var list = new List<MeasureDataHeader>(need.EnableHeaderColumns.Keys);
+            var setting = await _repository.GetAsync(ApplicationPersistant.Instance.CurrentProject.Id);
+            var list = new List<MeasureDataHeader>(setting.EnableHeaderColumns.Keys);
 
-            if (!need.EnableHeaderColumns[MeasureDataHeader.MeasurermentType1] && !need.EnableHeaderColumns[MeasureDataHeader.MeasurermentType2])
+            if (!setting.EnableHeaderColumns[MeasureDataHeader.MeasurermentType1] && !setting.EnableHeaderColumns[MeasureDataHeader.MeasurermentType2])
             {
                 list.Remove(MeasureDataHeader.MeasurermentType2);
             }
-            else if (need.EnableHeaderColumns[MeasureDataHeader.MeasurermentType1])
+            else if (setting.EnableHeaderColumns[MeasureDataHeader.MeasurermentType1])
             {
                 list.Remove(MeasureDataHeader.MeasurermentType2);
             }
-            else if (need.EnableHeaderColumns[MeasureDataHeader.MeasurermentType2])
+            else if (setting.EnableHeaderColumns[MeasureDataHeader.MeasurermentType2])
             {
                 list.Remove(MeasureDataHeader.MeasurermentType1);
             }
 
-            if (!need.EnableHeaderColumns[MeasureDataHeader.VerifierName] && !need.EnableHeaderColumns[MeasureDataHeader.OperationManagerName])
+            if (!setting.EnableHeaderColumns[MeasureDataHeader.VerifierName] && !setting.EnableHeaderColumns[MeasureDataHeader.OperationManagerName])
             {
                 list.Remove(MeasureDataHeader.OperationManagerName);
             }
-            else if (need.EnableHeaderColumns[MeasureDataHeader.VerifierName])
+            else if (setting.EnableHeaderColumns[MeasureDataHeader.VerifierName])
             {
                 list.Remove(MeasureDataHeader.OperationManagerName);
             }
-            else if (need.EnableHeaderColumns[MeasureDataHeader.OperationManagerName])
+            else if (setting.EnableHeaderColumns[MeasureDataHeader.OperationManagerName])
             {
                 list.Remove(MeasureDataHeader.VerifierName);
             }
@@ -79,8 +79,8 @@ namespace ZALNODOR.src.application.viewmodel
                 return;
             }
 
-            var need = await _repository.GetAsync(current.Id);
-            var selected = need.EnableHeaderColumns.Where(c => c.Value).Select(c => c.Key);
+            var setting = await _repository.GetAsync(current.Id);
+            var selected = setting.EnableHeaderColumns.Where(c => c.Value).Select(c => c.Key);
             SelectedHeaders = selected.ToArray();
             NornerenLog.Info("selected Headers => " + string.Join(",", SelectedHeaders));
             OnColumnChanged?.OnNext(default);

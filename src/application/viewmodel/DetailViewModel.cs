@@ -21,7 +21,7 @@ namespace ZALNODOR.src.application.viewmodel
 
         private CompositeDisposable Disposables = new CompositeDisposable();
         public Subject<string> Judge;
-        public Subject<string> Alcoholic;
+        public Subject<string> AlcoholValue;
         public Subject<string> MeasureDate;
         public Subject<string> MeasureTime;
         public Subject<string> CarNumber;
@@ -40,7 +40,7 @@ namespace ZALNODOR.src.application.viewmodel
         public DetailViewModel()
         {
             Judge = new Subject<string>().AddTo(Disposables);
-            Alcoholic = new Subject<string>().AddTo(Disposables);
+            AlcoholValue = new Subject<string>().AddTo(Disposables);
             MeasureDate = new Subject<string>().AddTo(Disposables);
             MeasureTime = new Subject<string>().AddTo(Disposables);
             CarNumber = new Subject<string>().AddTo(Disposables);
@@ -65,7 +65,7 @@ namespace ZALNODOR.src.application.viewmodel
             Judge.OnNext(data == null ? "--" : data.HasAlcoholReaction ? "NG" : "OK");
             // An errored measurement hides the value but still shows the verdict; 0.126 becomes
             // "0.13" plus the unit string.
-            Alcoholic.OnNext(data == null || data.isError ? "--" : $"{data.AlcoholValue:0.00}{data.Unit.UnitString()}");
+            AlcoholValue.OnNext(data == null || data.isError ? "--" : $"{data.AlcoholValue:0.00}{data.Unit.UnitString()}");
             MeasureDate.OnNext(data == null ? "----年--月--日" : $"{data.MeasureDate:yyyy年MM月dd日}");
             MeasureTime.OnNext(data == null ? "--:--:--" : $"{data.MeasureDate:HH:mm:ss}");
             CarNumber.OnNext(data == null ? "" : data.VehicleNumber);

@@ -70,9 +70,9 @@ namespace ZALNODOR.src.application.viewmodel
             });
 
             // プロジェクトの一覧選択操作
-            SelectProject.Subscribe(id =>
+            SelectProject.Subscribe(index =>
             {
-                _selectProjectIndex = id;
+                _selectProjectIndex = index;
             });
         }
 

@@ -13,7 +13,7 @@ namespace ZALNODOR.src.application.viewmodel
         /// <summary>
         /// 該当するデータの件数
         /// </summary>
-        public readonly ReactiveProperty<int> MaxPagesCount = new ReactiveProperty<int>();
+        public readonly ReactiveProperty<int> DataCount = new ReactiveProperty<int>();
 
         /// <summary>
         /// 現在のページ
@@ -56,7 +56,7 @@ namespace ZALNODOR.src.application.viewmodel
         /// <param name="dataCount"></param>
         public void SetDataCount(int dataCount)
         {
-            MaxPagesCount.Value = dataCount;
+            DataCount.Value = dataCount;
         }
 
         private void Paging()
@@ -68,7 +68,7 @@ namespace ZALNODOR.src.application.viewmodel
         /// <summary>
         /// 最後のページ数 件数毎に区切った時に必要な最大ページ数
         /// </summary>
-        public int LastPage => (int)Math.Ceiling((float)MaxPagesCount.Value / (float)_dataCountPerPage);
+        public int LastPage => (int)Math.Ceiling((float)DataCount.Value / (float)_dataCountPerPage);
 
     public void SetDataCountPerPage(int dataCountPerPage)
         {

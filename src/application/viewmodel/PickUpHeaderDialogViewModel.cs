@@ -36,10 +36,10 @@ namespace ZALNODOR.src
             public readonly ReactiveCommand<bool> onChangeMeasurementDate =
                 new ReactiveCommand<bool>();
 
-            public readonly ReactiveCommand<bool> onChangeMeasureId =
+            public readonly ReactiveCommand<bool> onChangeMeasurerId =
                 new ReactiveCommand<bool>();
 
-            public readonly ReactiveCommand<bool> onChangeMeasureName =
+            public readonly ReactiveCommand<bool> onChangeMeasurerName =
                 new ReactiveCommand<bool>();
 
             public readonly ReactiveCommand<bool> onChangeMeasurerNameRoma =
@@ -127,10 +127,10 @@ namespace ZALNODOR.src
                 onChangeMeasurementDate
                     .Subscribe(v => _setting.EnableHeaderColumns[MeasureDataHeader.MeasurementDate] = v);
 
-                onChangeMeasureId
+                onChangeMeasurerId
                     .Subscribe(v => _setting.EnableHeaderColumns[MeasureDataHeader.MeasurerId] = v);
 
-                onChangeMeasureName
+                onChangeMeasurerName
                     .Subscribe(v => _setting.EnableHeaderColumns[MeasureDataHeader.MeasurerName] = v);
 
                 onChangeMeasurerNameRoma

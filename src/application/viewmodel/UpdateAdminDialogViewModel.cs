@@ -65,20 +65,20 @@ namespace ZALNODOR.src
 
                     // The in-memory admin is renamed before the update and gets its old name back on
                     // a -1 or -2 result.
-                    var a = ApplicationPersistant.Instance.CurrentAdmin;
-                    var oldId = a.UserName;
-                    a.UserName = _newId;
-                    var rets = await _adminRepository.UpdateAsync(a);
-                    if (rets != 0)
-                        a.UserName = oldId;
+                    var admin = ApplicationPersistant.Instance.CurrentAdmin;
+                    var oldId = admin.UserName;
+                    admin.UserName = _newId;
+                    var result = await _adminRepository.UpdateAsync(admin);
+                    if (result != 0)
+                        admin.UserName = oldId;
                     // UpdateAsync returns -1 on failure and -2 when the account is one that may
                     // not be updated.
-                    if (rets == -1)
+                    if (result == -1)
                     {
                         Error.Value = "更新に失敗しました。";
                         return;
                     }
-                    else if (rets == -2)
+                    else if (result == -2)
                     {
                         Error.Value = "adminアカウントは更新できません。";
                         return;

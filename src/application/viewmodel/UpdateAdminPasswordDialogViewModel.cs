@@ -61,18 +61,18 @@ namespace ZALNODOR.src
                     {
                         // The password is set on the in-memory admin before the update and is
                         // restored when the update returns -1 or -2.
-                        var a = ApplicationPersistant.Instance.CurrentAdmin;
-                        var oldPassword = a.Password;
-                        a.Password = _newPassword;
-                        var rets = await _adminRepository.UpdateAsync(a);
-                        if (rets != 0)
-                            a.Password = oldPassword;
-                        if (rets== -1)
+                        var admin = ApplicationPersistant.Instance.CurrentAdmin;
+                        var oldPassword = admin.Password;
+                        admin.Password = _newPassword;
+                        var result = await _adminRepository.UpdateAsync(admin);
+                        if (result != 0)
+                            admin.Password = oldPassword;
+                        if (result== -1)
                         {
                             Error.OnNext("更新に失敗しました。");
                             return;
                         }
-                        else if (rets == -2)
+                        else if (result == -2)
                         {
                             Error.OnNext("adminアカウントは更新できません。");
                             return;

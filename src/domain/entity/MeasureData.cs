@@ -202,8 +202,8 @@ namespace ZALNODOR.src.domain.entity
 
             if (string.IsNullOrEmpty(this.PicturePath))
             {
-                var bytes = DiskPictureRepository.GetDefault();
-                return (Image)converter.ConvertFrom(bytes);
+                var image = DiskPictureRepository.GetDefault();
+                return (Image)converter.ConvertFrom(image);
             }
             // The measurer's folder is created here as a side effect of loading, even when no
             // photo exists.
@@ -261,22 +261,22 @@ namespace ZALNODOR.src.domain.entity
                 throw new InvalidMeasureDataFormatException();
             }
 
-            var splited = value.Split(MeasureData._splitChars);
+            var fields = value.Split(MeasureData._splitChars);
 
             try
             {
                 // The date field is read with the 24-hour "HH" and the ja-JP culture, for example
                 // 250401134500 becomes 2025-04-01 13:45:00. Both the constructor argument and the
                 // initializer set MeasurerId to the same field.
-                var instance = new MeasureData(splited[1], DateTime.ParseExact(splited[0], "yyMMddHHmmss", MeasureData.Culture))
+                var instance = new MeasureData(fields[1], DateTime.ParseExact(fields[0], "yyMMddHHmmss", MeasureData.Culture))
                 {
-                    AlcoholValue = int.Parse(splited[2]) / 100f,
-                    MeasurerId = splited[1],
-                    Unit = (AlcoholUnit)Enum.ToObject(typeof(AlcoholUnit), int.Parse(splited[3])),
-                    MeasureCount = int.Parse(splited[4]),
-                    MeasurementCount = int.Parse(splited[5]),
-                    IsNeedMaintenance = int.Parse(splited[6]) == 1,
-                    IsNeedAlert = int.Parse(splited[6]) == 1,
+                    AlcoholValue = int.Parse(fields[2]) / 100f,
+                    MeasurerId = fields[1],
+                    Unit = (AlcoholUnit)Enum.ToObject(typeof(AlcoholUnit), int.Parse(fields[3])),
+                    MeasureCount = int.Parse(fields[4]),
+                    MeasurementCount = int.Parse(fields[5]),
+                    IsNeedMaintenance = int.Parse(fields[6]) == 1,
+                    IsNeedAlert = int.Parse(fields[6]) == 1,
                 };
                 return instance;
             }

@@ -11,7 +11,7 @@ namespace ZALNODOR.src.domainService.repository
         Task<int> UpdateAlertToOff(int projectId);
         Task<int> GetCount(int projectId);
         Task<int> DeleteEarlierThanAsync(int projectId, int deletionType);
-        Task SaveAllAsync(int projectId, List<MeasureData> measure, bool isNeedUpdateMeasurer, Action<int> onUpdate);
+        Task SaveAllAsync(int projectId, List<MeasureData> measures, bool isNeedUpdateMeasurer, Action<int> onUpdate);
         Task SaveAsync(int projectId, MeasureData measure);
     }
 }

@@ -22,8 +22,8 @@ namespace ZALNODOR.src.infrastructure.db
         public AppDBConnection()
         {
             // 実行ファイルのパスからDBファイルの場所を絶対パスで指定する
-            var DIR = new DirectoryInfo(Application.ExecutablePath);
-            var dbFile = Path.Combine(DIR.Parent.FullName, DB_LOCATION_PATH, DB_NAME);
+            var exeFile = new DirectoryInfo(Application.ExecutablePath);
+            var dbFile = Path.Combine(exeFile.Parent.FullName, DB_LOCATION_PATH, DB_NAME);
             var isNewFile = !File.Exists(dbFile);
             var builder = new SQLiteConnectionStringBuilder()
             {
@@ -39,7 +39,7 @@ namespace ZALNODOR.src.infrastructure.db
 
             // 新しいDBファイルにはスキーマ(同じフォルダの schema.sql)のテーブルを作る
             if (isNewFile)
-                using (var cmd = new SQLiteCommand(File.ReadAllText(Path.Combine(DIR.Parent.FullName, DB_LOCATION_PATH, "schema.sql")), this._conn))
+                using (var cmd = new SQLiteCommand(File.ReadAllText(Path.Combine(exeFile.Parent.FullName, DB_LOCATION_PATH, "schema.sql")), this._conn))
                     cmd.ExecuteNonQuery();
         }
 

@@ -171,39 +171,39 @@ namespace ZALNODOR.src.infrastructure.db
         /// <summary>
         /// 測定データを一括保存する。
         /// </summary>
-        /// <param name="measure"></param>
+        /// <param name="measures"></param>
         /// <returns></returns>
-        public async Task SaveAllAsync(int projectId, List<MeasureData> measure, bool isNeedUpdateMeasurer, Action<int> onUpdate)
+        public async Task SaveAllAsync(int projectId, List<MeasureData> measures, bool isNeedUpdateMeasurer, Action<int> onUpdate)
         {
-            if (measure.Count == 0)
+            if (measures.Count == 0)
             {
                 // An empty list does nothing and opens no connection.
                 return;
             }
             var measurerRepo = new SqliteMeasurerRepository();
-            var queries = new string[measure.Count];
+            var queries = new string[measures.Count];
             try
             {
                 using (var connection = new AppDBConnection())
                 {
-                    for (var i = 0; i < measure.Count; i++)
+                    for (var i = 0; i < measures.Count; i++)
                     {
                         // The measurer is looked up in the currently open project, not in
                         // projectId, reusing the same connection.
-                        var m = await measurerRepo.GetAsyncWithConnection(measure[i].MeasurerId, ApplicationPersistant.Instance.CurrentProject.Id, connection);
+                        var measurer = await measurerRepo.GetAsyncWithConnection(measures[i].MeasurerId, ApplicationPersistant.Instance.CurrentProject.Id, connection);
                         // When asked, stored measurer details overwrite the ones carried by the
                         // record before it is saved.
-                        if (m != null && isNeedUpdateMeasurer)
+                        if (measurer != null && isNeedUpdateMeasurer)
                         {
-                            measure[i].MeasurerName = m.Name;
-                            measure[i].MeasurerRomaName = m.RomaName;
-                            measure[i].VehicleNumber = m.CarNumber;
-                            measure[i].OperatorName = m.CallerName;
+                            measures[i].MeasurerName = measurer.Name;
+                            measures[i].MeasurerRomaName = measurer.RomaName;
+                            measures[i].VehicleNumber = measurer.CarNumber;
+                            measures[i].OperatorName = measurer.CallerName;
                         }
-                        queries[i] = CreationQuery(projectId, measure[i]);
+                        queries[i] = CreationQuery(projectId, measures[i]);
                     }
-                    var fileCount = await connection.ExecuteAsyncAll(queries, onUpdate);
-                    NornerenLog.Info($"Save {fileCount} measures.");
+                    var savedCount = await connection.ExecuteAsyncAll(queries, onUpdate);
+                    NornerenLog.Info($"Save {savedCount} measures.");
                 }
             }
             catch (Exception e)

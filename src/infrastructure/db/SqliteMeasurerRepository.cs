@@ -86,13 +86,13 @@ namespace ZALNODOR.src.infrastructure.db
                 while (result.Read())
                 {
                     // プロジェクトIDは読みこまない
-                    var buff = new Measurer(result.GetString(0), result.GetString(2))
+                    var measurer = new Measurer(result.GetString(0), result.GetString(2))
                     {
                         CallerName = result.GetString(4),
                         RomaName = result.GetString(3),
                         CarNumber = result.GetString(5)
                     };
-                    measurers.Add(buff);
+                    measurers.Add(measurer);
                 }
                 return measurers;
             }

@@ -15,11 +15,11 @@ namespace ZALNODOR.src.infrastructure.device
 
         private static string GetDeviceName(string comPortName)
         {
-            var comObject = new ManagementClass("Win32_PnPEntity");
-            var portSignals = comObject.GetInstances();
-            foreach (var port in portSignals)
+            var pnpEntity = new ManagementClass("Win32_PnPEntity");
+            var devices = pnpEntity.GetInstances();
+            foreach (var device in devices)
             {
-                var name = port.GetPropertyValue("Name");
+                var name = device.GetPropertyValue("Name");
                 if (name != null)
                 {
                     var str = name.ToString();

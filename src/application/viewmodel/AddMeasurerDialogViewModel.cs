@@ -8,7 +8,7 @@ using System.Reactive.Subjects;
 
 namespace ZALNODOR.src.application.viewmodel
 {
-    internal class AddMeasureDialogViewModel : IDisposable
+    internal class AddMeasurerDialogViewModel : IDisposable
     {
 
         private MeasurerRepository _repository = null;
@@ -20,7 +20,7 @@ namespace ZALNODOR.src.application.viewmodel
 
         private readonly CompositeDisposable Disposable = new CompositeDisposable();
 
-        public AddMeasureDialogViewModel(MeasurerRepository repository)
+        public AddMeasurerDialogViewModel(MeasurerRepository repository)
         {
             this.save = new ReactiveCommand().AddTo(Disposable);
             this.error = new Subject<string>().AddTo(Disposable);

@@ -1,6 +1,6 @@
 namespace ZALNODOR.src.views.Settings.Measurer
 {
-    partial class AddMeasureDialog
+    partial class AddMeasurerDialog
     {
         /// <summary>
         /// 必要なデザイナー変数です。
@@ -128,7 +128,7 @@ namespace ZALNODOR.src.views.Settings.Measurer
             this.bt_cancel.Text = "キャンセル";
             this.bt_cancel.UseVisualStyleBackColor = true;
             // 
-            // AddMeasureDialog
+            // AddMeasurerDialog
             // 
             this.AcceptButton = this.bt_save;
             this.CancelButton = this.bt_cancel;
@@ -149,7 +149,7 @@ namespace ZALNODOR.src.views.Settings.Measurer
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.Name = "AddMeasureDialog";
+            this.Name = "AddMeasurerDialog";
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "測定者データ新規登録";

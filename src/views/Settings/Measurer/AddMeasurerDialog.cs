@@ -9,11 +9,11 @@ namespace ZALNODOR.src.views.Settings.Measurer
     /// <summary>
     /// 測定者を新規登録する。登録後は持ち主の TopView の測定者一覧を読み直してから閉じる
     /// </summary>
-    public partial class AddMeasureDialog : Form
+    public partial class AddMeasurerDialog : Form
     {
-        private AddMeasureDialogViewModel _viewModel = new AddMeasureDialogViewModel(new SqliteMeasurerRepository());
+        private AddMeasurerDialogViewModel _viewModel = new AddMeasurerDialogViewModel(new SqliteMeasurerRepository());
 
-        public AddMeasureDialog()
+        public AddMeasurerDialog()
         {
             InitializeComponent();
 
