@@ -43,7 +43,7 @@ namespace ZALNODOR.src.domain
                     {
                         pop3.Timeout = 5000;
 
-                        var dns = System.Net.Dns.GetHostEntry(this._mailServer);
+                        System.Net.Dns.GetHostEntry(this._mailServer);
 
                         await pop3.ConnectAsync(_mailServer, _port, _useSsl, cancellation.Token);
                         onProgress?.Invoke(1);

@@ -280,8 +280,8 @@ namespace ZALNODOR.src.domain
             g.DrawLine(p, x, titleStrSize.Height + y, x + (300), titleStrSize.Height + y);
             g.DrawString("点呼記録簿", _titleFont, Brushes.Black, x + 300 + 10, y);
             // The two squares are placed from the right edge of the full table width.
-            g.DrawRectangle(p, new Rectangle(new Point((int)headerCellSize.Sum(s => (int)s.Width) - 10 - ((int)titleStrSize.Height * 2) - 10, y), new Size((int)titleStrSize.Height, (int)titleStrSize.Height)));
-            g.DrawRectangle(p, new Rectangle(new Point((int)headerCellSize.Sum(s => (int)s.Width) - 10 - ((int)titleStrSize.Height), y), new Size((int)titleStrSize.Height, (int)titleStrSize.Height)));
+            g.DrawRectangle(p, new Rectangle(new Point(headerCellSize.Sum(s => (int)s.Width) - 10 - ((int)titleStrSize.Height * 2) - 10, y), new Size((int)titleStrSize.Height, (int)titleStrSize.Height)));
+            g.DrawRectangle(p, new Rectangle(new Point(headerCellSize.Sum(s => (int)s.Width) - 10 - ((int)titleStrSize.Height), y), new Size((int)titleStrSize.Height, (int)titleStrSize.Height)));
             y = y + (int)Math.Floor(titleStrSize.Height + 10);
 
 

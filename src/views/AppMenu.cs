@@ -138,7 +138,7 @@ namespace ZALNODOR.src.views
             var item = new System.Windows.Forms.ToolStripMenuItem
             {
                 ShowShortcutKeys = shortcutKey != null,
-                ShortcutKeys = shortcutKey == null ? Keys.None : Keys.Alt | (Keys)keys,
+                ShortcutKeys = shortcutKey == null ? Keys.None : Keys.Alt | keys,
                 Text = shortcutKey == null ? "  " + label + "  " : $"  {label}(&{keys})  "
             };
             // Adding a null handler is a no-op, so top-level menus built with null get no click

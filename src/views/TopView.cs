@@ -225,11 +225,10 @@ namespace ZALNODOR.src.views
             {
                 foreach (Measurer item in e.NewItems)
                 {
-                    var i = item;
                     // Cell order must match the grid columns: check box, ID, name, romaji name,
                     // car number, caller. CellValidating and the ID sorter read cells by these
                     // indexes.
-                    string[] row = { "false", i.Id, i.Name, i.RomaName, i.CarNumber, i.CallerName };
+                    string[] row = { "false", item.Id, item.Name, item.RomaName, item.CarNumber, item.CallerName };
                     dataGrid_measurer.Invoke(new OnAddMeasurerDelegate(() => dataGrid_measurer.Rows.Add(row)));
                 }
             }
@@ -245,7 +244,6 @@ namespace ZALNODOR.src.views
                 dataGrid_measurer.Rows.Clear();
             }
             cb_all.Enabled = ViewModel.GetMeasurerCount() > 0;
-            var count = dataGrid_measurer.Rows.Count;
         }
 
         /// <summary>
@@ -979,12 +977,12 @@ namespace ZALNODOR.src.views
 
         private void SelectDataTab()
         {
-            this.tab_main.SelectedTab = this.tab_main.TabPages[0];
+            this.tab_main.SelectedTab = this.tbp_list;
         }
 
         private void SelectSettingTab()
         {
-            this.tab_main.SelectedTab = this.tab_main.TabPages[1];
+            this.tab_main.SelectedTab = this.tbp_setting;
         }
 
         private void ExportMeasurerToCSV()
@@ -1001,7 +999,6 @@ namespace ZALNODOR.src.views
                 fd.RestoreDirectory = true;
                 if (fd.ShowDialog() == DialogResult.OK)
                 {
-                    var path = fd.FileName;
                     progress = new ProgressDialog(this);
                     progress.Init("", "測定者データを出力しています。"
                         , ViewModel.measurers.Count

@@ -49,7 +49,7 @@ namespace ZALNODOR.domain
             try
             {
                 //DNSからIPアドレスを取得
-                var ipAddresses = System.Net.Dns.GetHostEntry(this._mailServer);
+                System.Net.Dns.GetHostEntry(this._mailServer);
                 // Connects by the configured name, which the server's certificate is checked against.
                 await _client.ConnectAsync(this._mailServer, this._port, this._useSsl, cancelSource.Token); //サーバーに接続
 

@@ -54,8 +54,7 @@ namespace ZALNODOR.src.application.viewmodel
         public string validate()
         {
             if (ApplicationPersistant.Instance.CurrentProject is null) return "プロジェクトが開かれていません。";
-            string valid = null;
-            valid = Measurer.ValidateId(id);
+            string valid = Measurer.ValidateId(id);
             if (valid != null) return valid;
             // ValidateId lets letters through, so a non-numeric id is rejected here. A shorter id
             // is zero-padded to 8 digits, so 123 becomes 00000123.

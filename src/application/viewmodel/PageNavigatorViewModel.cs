@@ -68,7 +68,7 @@ namespace ZALNODOR.src.application.viewmodel
         /// <summary>
         /// 最後のページ数 件数毎に区切った時に必要な最大ページ数
         /// </summary>
-        public int LastPage => (int)Math.Ceiling((float)DataCount.Value / (float)_dataCountPerPage);
+        public int LastPage => (int)Math.Ceiling((float)DataCount.Value / _dataCountPerPage);
 
     public void SetDataCountPerPage(int dataCountPerPage)
         {

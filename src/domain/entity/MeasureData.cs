@@ -268,7 +268,7 @@ namespace ZALNODOR.src.domain.entity
                 // The date field is read with the 24-hour "HH" and the ja-JP culture, for example
                 // 250401134500 becomes 2025-04-01 13:45:00. Both the constructor argument and the
                 // initializer set MeasurerId to the same field.
-                var instance = new MeasureData(fields[1], DateTime.ParseExact(fields[0], "yyMMddHHmmss", MeasureData.Culture))
+                return new MeasureData(fields[1], DateTime.ParseExact(fields[0], "yyMMddHHmmss", MeasureData.Culture))
                 {
                     AlcoholValue = int.Parse(fields[2]) / 100f,
                     MeasurerId = fields[1],
@@ -278,7 +278,6 @@ namespace ZALNODOR.src.domain.entity
                     IsNeedMaintenance = int.Parse(fields[6]) == 1,
                     IsNeedAlert = int.Parse(fields[6]) == 1,
                 };
-                return instance;
             }
             catch(Exception e)
             {
@@ -300,7 +299,7 @@ namespace ZALNODOR.src.domain.entity
                 var content = JsonConvert.DeserializeObject<MeasureMailContent>(mailBody);
                 // The mail date uses a four-digit year and a 24-hour clock, for example "20250401
                 // 13:45:00". Passing null as the provider uses the current culture.
-                var instance = new MeasureData(content.measurer.id, DateTime.ParseExact(content.date, "yyyyMMdd HH:mm:ss", null))
+                return new MeasureData(content.measurer.id, DateTime.ParseExact(content.date, "yyyyMMdd HH:mm:ss", null))
                 {
                     AlcoholValue = content.alcohol.Value,
                     Unit = AlcoholUnitExtention.FromMailString(content.alcohol.Unit),
@@ -315,7 +314,6 @@ namespace ZALNODOR.src.domain.entity
                                 : null,
                     MeasurerId = content.measurer.id
                 };
-                return instance;
             }
             catch(Exception)
             {

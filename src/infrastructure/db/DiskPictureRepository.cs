@@ -33,8 +33,7 @@ namespace ZALNODOR.src.infrastructure.db
             FileInfo file = new FileInfo(Path.Combine(directory.FullName, target));
             if (!file.Exists)
             {
-                var dummy = GetDefault();
-                return dummy;
+                return GetDefault();
             }
 
             using (var stream = file.OpenRead())

@@ -120,7 +120,7 @@ namespace ZALNODOR.src.infrastructure.db
                     return null;
 
                 reader.Read(); // 1行だけ読む
-                var admin = new Admin((int)reader.GetInt16(0), reader.GetString(1), reader.GetString(2));
+                var admin = new Admin(reader.GetInt16(0), reader.GetString(1), reader.GetString(2));
                 reader.Close();
 
                 return admin;

@@ -71,8 +71,7 @@ namespace ZALNODOR.src.views.Settings.Data
                     Text = item.header.PrintText(),
                     Checked = setting.EnableHeaderColumns[item.header]
                 };
-                var command = item.command;
-                checkBox.CheckedChanged += (s, ev) => command.Execute(checkBox.Checked);
+                checkBox.CheckedChanged += (s, ev) => item.command.Execute(checkBox.Checked);
                 pl_headers.Controls.Add(checkBox);
             }
             bt_ok.Enabled = true;
